@@ -7,6 +7,9 @@ using System.IO;
 using System.Linq;
 using System.Reflection;
 using System.Text.RegularExpressions;
+using Assets.Scripts.Core.Manager;
+using Assets.Scripts.UI;
+using Assets.Scripts.UI.Base;
 using LitJson;
 using UnityEngine;
 using UnityEngine.SceneManagement;
@@ -74,10 +77,32 @@ public static class Program
             case "print":
                 Print(_current);
                 break;
+            case "show":
+                UIManager.Instance.ShowForm((UIFormId)Enum.Parse(typeof(UIFormId), t[1]), rest.Skip(1).Select(Guess).ToArray());
+                _current = Front();
+                break;
+            case "click":
+                var button = new GameObject(t[1]);
+                UIManager.Instance.TopForm.OnClick(button);
+                UnityEngine.Object.Destroy(button);
+                _current = Front();
+                break;
+            case "tap":
+                Component item = UIManager.Instance.TopForm.GetComponentsInChildren<Component>().Where(c => c.GetType().Name == t[1]).ElementAt(int.Parse(t[2]) - 1);
+                MethodInfo handler = Methods(item.GetType(), t[3]).First();
+                handler.Invoke(item, handler.GetParameters().Select((p, i) => Convert(t[4 + i], p.ParameterType)).ToArray());
+                _current = Front();
+                break;
             default:
                 Console.WriteLine("! unknown command " + t[0]);
                 break;
         }
+    }
+
+    private static GameObject Front()
+    {
+        BaseForm top = UIManager.Instance.TopForm;
+        return top != null ? top.gameObject : _current;
     }
 
     /// <summary>Puts a prefab in the scene, with any extra components the prefab carries.</summary>
@@ -94,7 +119,8 @@ public static class Program
                ?? throw new ArgumentException("no class " + name);
     }
 
-    /// <summary>A member of the current object's components, or Class.member for a static one.</summary>
+    /// <summary>A member of the current object's components, or Class.member: a static one, or one
+    /// of the class's Instance when it has one.</summary>
     private static (object target, Type type, string member) Resolve(string path, Func<Type, string, bool> has)
     {
         int dot = path.LastIndexOf('.');
@@ -102,9 +128,11 @@ public static class Program
         {
             Type type = FindType(path.Substring(0, dot));
             string member = path.Substring(dot + 1);
-            if (has(type, member) || type.GetProperty("Instance", Any | BindingFlags.FlattenHierarchy) == null) return (null, type, member);
-            object instance = type.GetProperty("Instance", Any | BindingFlags.FlattenHierarchy).GetValue(null);
-            return (instance, instance.GetType(), member);
+            PropertyInfo instance = type.GetProperty("Instance", Any | BindingFlags.FlattenHierarchy);
+            bool isStatic = type.GetMember(member, Any | BindingFlags.FlattenHierarchy).Any(m => m is FieldInfo f ? f.IsStatic : m is MethodInfo mi ? mi.IsStatic : m is PropertyInfo p && p.GetMethod.IsStatic);
+            if (isStatic || instance == null) return (null, type, member);
+            object target = instance.GetValue(null);
+            return (target, target.GetType(), member);
         }
         if (!_current) throw new InvalidOperationException("no current object");
         foreach (object c in _current.GetComponentsInChildren<Component>(true).Where(c => c.gameObject == _current).Cast<object>().Append(_current))
@@ -132,8 +160,9 @@ public static class Program
 
     private static object Call(string path, List<string> args)
     {
-        var r = Resolve(path, (type, m) => Methods(type, m).Any() || type.GetProperty(m, Any) != null);
-        if (!Methods(r.type, r.member).Any()) return r.type.GetProperty(r.member, Any).GetValue(r.target);
+        var r = Resolve(path, (type, m) => Methods(type, m).Any() || type.GetProperty(m, Any) != null || Field(type, m) != null);
+        if (!Methods(r.type, r.member).Any())
+            return Field(r.type, r.member) != null ? Field(r.type, r.member).GetValue(r.target) : r.type.GetProperty(r.member, Any).GetValue(r.target);
         MethodInfo method = Methods(r.type, r.member).OrderBy(m => m.GetParameters().Length)
             .First(m => m.GetParameters().Count(p => !p.IsOptional) <= args.Count && (m.GetParameters().Length >= args.Count || IsParams(m)));
         ParameterInfo[] ps = method.GetParameters();
@@ -182,7 +211,7 @@ public static class Program
         if (type == typeof(Action)) return (Action)(() => Console.WriteLine(text));
         if (type == typeof(GameObject) || typeof(Component).IsAssignableFrom(type))
         {
-            GameObject go = Engine.SceneObjects.FirstOrDefault(o => o.name == text) ?? new GameObject(text);
+            GameObject go = Engine.SceneObjects.FirstOrDefault(o => o.name == text && o.transform.parent == null) ?? new GameObject(text);
             return type == typeof(GameObject) ? go : go.GetComponent(type);
         }
         MethodInfo get = type.GetMethod("Get", BindingFlags.Public | BindingFlags.Static, null, new[] { typeof(int) }, null);
@@ -193,6 +222,7 @@ public static class Program
     private static string Show(object value)
     {
         if (value is JsonData json) return json.ToJson();
+        if (value is byte[] bytes) return System.Text.Encoding.UTF8.GetString(bytes);
         if (value.GetType().Assembly == GameAssembly && !value.GetType().IsEnum && !(value is UnityEngine.Object)) return JsonMapper.ToJson(value);
         if (value is System.Collections.IEnumerable list && !(value is string))
             return "[" + string.Join(", ", list.Cast<object>().Select(Show)) + "]";

@@ -1,13 +1,16 @@
+using Assets.Scripts.Core.Data;
 using Assets.Scripts.General;
 using Common;
 
 namespace Assets.Scripts.Core.Manager
 {
     /// <summary>
-    /// Holds the game's data: the config tables, loaded when it wakes.
+    /// Holds the game's data: the config tables, loaded when it wakes, and the player's data.
     /// </summary>
     public class DataManager : MonoBehaviourSingleton<DataManager>
     {
+        public PlayerServerData PlayerData = new PlayerServerData();
+
         protected override void Awake()
         {
             base.Awake();

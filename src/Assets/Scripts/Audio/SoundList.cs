@@ -1,0 +1,9 @@
+namespace Assets.Scripts.Audio
+{
+    public enum SoundList
+    {
+        BuyDiamonds,
+        Win,
+        Failed,
+    }
+}

@@ -1,0 +1,7 @@
+namespace Assets.Scripts.Core.Combat
+{
+    public enum LevelUpType
+    {
+        RebornSuccess,
+    }
+}

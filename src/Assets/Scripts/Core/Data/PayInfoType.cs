@@ -1,0 +1,7 @@
+namespace Assets.Scripts.Core.Data
+{
+    public enum PayInfoType
+    {
+        Normal = 0,
+    }
+}

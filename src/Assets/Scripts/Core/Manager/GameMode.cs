@@ -1,0 +1,8 @@
+namespace Assets.Scripts.Core.Manager
+{
+    public enum GameMode
+    {
+        LevelNormal,
+        LevelBoss,
+    }
+}

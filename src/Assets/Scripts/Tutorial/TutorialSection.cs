@@ -1,0 +1,11 @@
+namespace Assets.Scripts.Tutorial
+{
+    public enum TutorialSection
+    {
+        ChallengeBoss1,
+        ChallengeBoss2,
+        ChallengeBoss3Again,
+        ChangeEquipment,
+        ActiveArtifactSuit,
+    }
+}

@@ -1,0 +1,7 @@
+namespace Assets.Scripts.UI.Customs
+{
+    public enum GoToPage
+    {
+        PayPage,
+    }
+}

@@ -1,0 +1,34 @@
+namespace Assets.Scripts.UI
+{
+    /// <summary>
+    /// Every form; UIManager loads the prefab "UI/&lt;id&gt;". The recovery confirm form must stay
+    /// two after CommonComfirmForm.
+    /// </summary>
+    public enum UIFormId
+    {
+        UIMainForm,
+        UIMapForm,
+        UIPayForm,
+        UIPayListForm,
+        UIFirstPayForm,
+        UILoseFirstPayForm,
+        UIMysteryShopForm,
+        UIVipForm,
+        UIVipDetailForm,
+        UIVip3RingGiftForm,
+        UIVip6TrumpGiftForm,
+        UIStageInfoForm,
+        UIDetailInComeForm,
+        UILevelWinForm,
+        UILevelFailedForm,
+        UIReBornForm,
+        UIRebornRewardForm,
+        UIItemObtainForm,
+        UIEquipBagForm,
+        UIArtifactBagForm,
+        UIResourceRecoveryForm,
+        CommonComfirmForm,
+        UIConfirmForm,
+        UIResourceRecoveryComfirmForm,
+    }
+}
