@@ -1,3 +1,4 @@
+using System.Linq;
 using Assets.Scripts.Core.Data;
 using Assets.Scripts.General;
 using Common;
@@ -10,6 +11,12 @@ namespace Assets.Scripts.Core.Manager
     public class DataManager : MonoBehaviourSingleton<DataManager>
     {
         public PlayerServerData PlayerData = new PlayerServerData();
+
+        /// <summary>The last stage of the game.</summary>
+        public int MaxLevel
+        {
+            get { return StageConfig.GetKeys().Max(); }
+        }
 
         protected override void Awake()
         {
