@@ -74,6 +74,9 @@ public static class Program
             case "print":
                 Print(_current);
                 break;
+            case "inspect":
+                UnityEditor.Inspector.Draw(_current);
+                break;
             default:
                 Console.WriteLine("! unknown command " + t[0]);
                 break;
