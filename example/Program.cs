@@ -93,6 +93,9 @@ public static class Program
                 handler.Invoke(item, handler.GetParameters().Select((p, i) => Convert(t[4 + i], p.ParameterType)).ToArray());
                 _current = Front();
                 break;
+            case "inspect":
+                UnityEditor.Inspector.Draw(_current);
+                break;
             default:
                 Console.WriteLine("! unknown command " + t[0]);
                 break;
