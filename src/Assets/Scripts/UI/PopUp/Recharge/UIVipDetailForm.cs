@@ -9,8 +9,6 @@ using Assets.Scripts.UI.Base;
 using Assets.Scripts.UI.Customs;
 using Assets.Scripts.UI.Tips;
 using Assets.Scripts.UI.Asynchronous;
-using Assets.Scripts.UI.Tools;
-using Assets.Scripts.Utils;
 using LitJson;
 using Beebyte.Obfuscator;
 using System.Text;
