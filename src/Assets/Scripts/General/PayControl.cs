@@ -1,3 +1,7 @@
+using System;
+using Assets.Scripts.Channel;
+using Assets.Scripts.Core.Manager;
+using LitJson;
 using UnityEngine;
 
 namespace Assets.Scripts.General
@@ -26,6 +30,42 @@ namespace Assets.Scripts.General
         public void CheckCanEnterServer(string serverName, string serverId)
         {
             jaro.Call("checkCanEnterServer", serverName, serverId);
+        }
+
+        /// <summary>
+        /// Asks the server for an order of the product and calls back with its answer
+        /// ([order id, price, order]).
+        /// </summary>
+        public void CheckPayForUseType(PayType payType, int itemId, Action<int, JsonData> callBack, string tip, int price, PayChannelType payChannelType = PayChannelType.None)
+        {
+            Debug.Log(tip);
+            MonoBehaviourSingleton<ConnectServer>.Instance.CreatePayOrder(payType, itemId, payChannelType, callBack);
+        }
+
+        public void GoToPay(JsonData data, string name, PayChannelType payChannelType = PayChannelType.None)
+        {
+            ChannelPayControl.Instance.CheckChannelPay(data, name, payChannelType);
+        }
+
+        /// <summary>
+        /// The SDK's answer for a payment that went through: the server confirms the order and
+        /// what it credits is applied.
+        /// </summary>
+        public void paySuccess(string orderId)
+        {
+            MonoBehaviourSingleton<ConnectServer>.Instance.ConfirmPay(orderId, (code, data) =>
+            {
+                if (code == 0)
+                {
+                    MonoBehaviourSingleton<InventoryManager>.Instance.AddItemByJson(data["items"], true);
+                    MonoBehaviourSingleton<DataManager>.Instance.PlayerData.PaidAmount = (int)data["paid"];
+                }
+                else
+                {
+                    ErrorCode.PayErrorTips(code);
+                }
+                PayObserver.PayClose();
+            });
         }
     }
 }

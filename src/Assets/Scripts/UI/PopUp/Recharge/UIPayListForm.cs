@@ -1,10 +1,8 @@
-using Assets.Scripts.Core.Items.ItemActions;
 using Assets.Scripts.Core.Manager;
 using Assets.Scripts.General;
 using Assets.Scripts.UI.Base;
 using Assets.Scripts.UI.Customs;
 using Assets.Scripts.UI.Tips;
-using Assets.Scripts.UI.Tools;
 using UnityEngine;
 using UnityEngine.UI;
 using Assets.Scripts.Audio;

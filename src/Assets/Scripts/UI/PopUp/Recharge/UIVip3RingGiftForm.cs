@@ -3,7 +3,6 @@ using Assets.Scripts.Core.Items;
 using Assets.Scripts.General;
 using Assets.Scripts.UI.Base;
 using Assets.Scripts.UI.Customs;
-using Assets.Scripts.UI.Tools;
 using LitJson;
 using UnityEngine;
 using UnityEngine.UI;
