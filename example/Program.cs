@@ -25,6 +25,10 @@ public static class Program
     {
         CultureInfo.DefaultThreadCurrentCulture = CultureInfo.InvariantCulture;
         CultureInfo.CurrentCulture = CultureInfo.InvariantCulture;
+        // Each run is a fresh install: the app's data folder starts empty.
+        string dataPath = Path.Combine(AppContext.BaseDirectory, "PersistentData");
+        if (Directory.Exists(dataPath)) Directory.Delete(dataPath, true);
+        Application.persistentDataPath = dataPath;
         TextReader input = args.Length > 0 ? new StreamReader(args[0]) : Console.In;
         string line;
         while ((line = input.ReadLine()) != null && !Application.isQuitting)

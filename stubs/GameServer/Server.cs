@@ -81,6 +81,11 @@ namespace GameServer
         private void Handle(HttpListenerContext context)
         {
             string action = context.Request.Url.AbsolutePath.Trim('/');
+            if (context.Request.HttpMethod == "GET")
+            {
+                ServeFile(context, action);
+                return;
+            }
             string body = new StreamReader(context.Request.InputStream, Encoding.UTF8).ReadToEnd();
             var request = new Request
             {

@@ -1,6 +1,7 @@
 using System.Collections.Generic;
 using System.Text;
 using Assets.Scripts.Core.Manager;
+using Assets.Scripts.DllUpdate;
 using Assets.Scripts.General;
 using LitJson;
 using UnityEngine;
@@ -44,6 +45,8 @@ namespace Assets.Scripts.Core.Data
             InventoryManager.Instance.SetItems(data["items"]);
             player.Load(data);
             Debug.Log("Logged in as " + player.PlayerName);
+            ScriptVersionChecker.Instance.SetServerUrl(_ServerContext.ServerAddress + "/scripts/ScriptsData.lzma");
+            ScriptVersionChecker.Instance.CheckCodeVerion();
         }
     }
 }
