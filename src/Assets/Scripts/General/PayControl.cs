@@ -1,4 +1,5 @@
 using System;
+using System.IO;
 using Assets.Scripts.Channel;
 using Assets.Scripts.Core.Manager;
 using LitJson;
@@ -15,6 +16,10 @@ namespace Assets.Scripts.General
         public static UserPayType UserType = UserPayType.Normal;
         public static bool CANCLICK = true;
         public static string PayOrderID = string.Empty;
+        /// <summary>Free bytes where the script file goes (see RefreshSdCardSize).</summary>
+        public static long SdCardSize;
+        /// <summary>The SDK's storage folder; empty when the SDK gives none (persistentDataPath is used).</summary>
+        public static string ExternalFilePath = string.Empty;
 
         protected override void Awake()
         {
@@ -66,6 +71,19 @@ namespace Assets.Scripts.General
                 }
                 PayObserver.PayClose();
             });
+        }
+
+        public void RefreshSdCardSize()
+        {
+            string path = string.IsNullOrEmpty(ExternalFilePath) ? Application.persistentDataPath : ExternalFilePath;
+            SdCardSize = new DriveInfo(Path.GetFullPath(path)).AvailableFreeSpace;
+        }
+
+        /// <summary>The SDK restarts the app; the running one quits.</summary>
+        public void RestartApplication()
+        {
+            jaro.Call("restartApplication");
+            Application.Quit();
         }
     }
 }
