@@ -1,4 +1,3 @@
-using Assets.Scripts.General.EditorLitJson;
 using Assets.Scripts.UI.Base;
 using Assets.Scripts.UI.PopUp.Reborn;
 using Assets.Scripts.UI.Tips;

@@ -115,6 +115,7 @@ namespace GameServer
                 reply["code"] = 500;
                 Console.WriteLine("[Server] " + action + " failed: " + e.InnerException.Message);
             }
+            reply["time"] = DateTimeOffset.UtcNow.ToUnixTimeSeconds();
             Console.WriteLine("[Server] " + action + " " + body + " -> " + reply["code"]);
             Write(context, reply.ToJson());
         }

@@ -47,6 +47,7 @@ namespace Assets.Scripts.Core.Manager
             yield return www;
             int code = NetErrorCode;
             JsonData data = null;
+            long serverTime = -1;
             if (string.IsNullOrEmpty(www.error))
             {
                 try
@@ -54,6 +55,7 @@ namespace Assets.Scripts.Core.Manager
                     JsonData reply = JsonMapper.ToObject(www.text);
                     code = (int)reply["code"];
                     data = reply["data"];
+                    serverTime = reply.Keys.Contains("time") ? long.Parse(reply["time"].ToString()) : -1;
                 }
                 catch (Exception e)
                 {
@@ -63,6 +65,10 @@ namespace Assets.Scripts.Core.Manager
             else
             {
                 Debug.LogError(action + " failed: " + www.error);
+            }
+            if (serverTime >= 0)
+            {
+                MonoBehaviourSingleton<DataManager>.Instance.SetServerTime(serverTime);
             }
             callBack(code, data);
         }

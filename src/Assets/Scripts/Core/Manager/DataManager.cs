@@ -1,3 +1,4 @@
+using System;
 using System.Linq;
 using Assets.Scripts.Core.Data;
 using Assets.Scripts.General;
@@ -10,7 +11,15 @@ namespace Assets.Scripts.Core.Manager
     /// </summary>
     public class DataManager : MonoBehaviourSingleton<DataManager>
     {
+        /// <summary>The server's day starts at midnight Beijing time (UTC+8).</summary>
+        public const long ServerDayOffsetSeconds = 8 * 3600;
+
         public PlayerServerData PlayerData = new PlayerServerData();
+
+        /// <summary>Raised when a server time of a later day than the last one seen comes in.</summary>
+        public event Action OnNewDay;
+
+        private long _serverDay = -1;
 
         /// <summary>The last stage of the game.</summary>
         public int MaxLevel
@@ -22,6 +31,21 @@ namespace Assets.Scripts.Core.Manager
         {
             base.Awake();
             ConfigManager.LoadAll();
+        }
+
+        /// <summary>Takes the server time (unix seconds) that each server reply carries.</summary>
+        public void SetServerTime(long serverTime)
+        {
+            long day = (serverTime + ServerDayOffsetSeconds) / 86400;
+            bool newDay = _serverDay >= 0 && day > _serverDay;
+            if (day > _serverDay)
+            {
+                _serverDay = day;
+            }
+            if (newDay && OnNewDay != null)
+            {
+                OnNewDay();
+            }
         }
     }
 }

@@ -1,6 +1,5 @@
 using System.Collections.Generic;
 using Assets.Scripts.General;
-using Assets.Scripts.General.EditorLitJson;
 using Assets.Scripts.UI.Base;
 using Assets.Scripts.UI.Tips;
 using UnityEngine;
@@ -224,11 +223,6 @@ namespace Assets.Scripts.UI.PopUp.Reborn
                 _expPanel.LvExpCount = (int)serverData[1];
             }
 
-            if (_expPanel.gameObject.activeSelf)
-            {
-                _expPanel.Init(this);
-            }
-
             if (data.Keys.Contains("t"))
             {
                 var sData = data["t"];
@@ -237,6 +231,11 @@ namespace Assets.Scripts.UI.PopUp.Reborn
                     MonoBehaviourSingleton<DataManager>.Instance.PlayerData.SetRebornBallCount(31,int.Parse(sData[0].ToString()));
                     MonoBehaviourSingleton<DataManager>.Instance.PlayerData.SetRebornBallCount(35, int.Parse(sData[1].ToString()));
                 }
+            }
+
+            if (_expPanel.gameObject.activeSelf)
+            {
+                _expPanel.Init(this);
             }
         }
 

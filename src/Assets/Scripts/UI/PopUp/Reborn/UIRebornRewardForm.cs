@@ -1,4 +1,3 @@
-using Assets.Scripts.General.EditorLitJson;
 using UnityEngine;
 using UnityEngine.UI;
 using Assets.Scripts.UI.Base;
