@@ -120,14 +120,19 @@ public static class Program
     }
 
     /// <summary>A member of the current object's components, or Class.member: a static one, or one
-    /// of the class's Instance when it has one.</summary>
+    /// of the class's Instance when it has one; or Class.field.member, one of that field's value.</summary>
     private static (object target, Type type, string member) Resolve(string path, Func<Type, string, bool> has)
     {
         int dot = path.LastIndexOf('.');
         if (dot > 0)
         {
-            Type type = FindType(path.Substring(0, dot));
-            string member = path.Substring(dot + 1);
+            string owner = path.Substring(0, dot), member = path.Substring(dot + 1);
+            if (owner.Contains('.') && !GameAssembly.GetTypes().Concat(typeof(GameObject).Assembly.GetTypes()).Any(t => t.Name == owner || t.FullName == owner))
+            {
+                object value = Call(owner, new List<string>());
+                return (value, value.GetType(), member);
+            }
+            Type type = FindType(owner);
             PropertyInfo instance = type.GetProperty("Instance", Any | BindingFlags.FlattenHierarchy);
             bool isStatic = type.GetMember(member, Any | BindingFlags.FlattenHierarchy).Any(m => m is FieldInfo f ? f.IsStatic : m is MethodInfo mi ? mi.IsStatic : m is PropertyInfo p && p.GetMethod.IsStatic);
             if (isStatic || instance == null) return (null, type, member);

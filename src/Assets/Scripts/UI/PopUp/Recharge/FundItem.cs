@@ -3,12 +3,10 @@ using Assets.Scripts.Core.Items;
 using UnityEngine;
 using UnityEngine.UI;
 using Assets.Scripts.Core.Manager;
-using Assets.Scripts.General.EditorLitJson;
 using Assets.Scripts.Core.Player;
 using Assets.Scripts.UI.Tips;
 using Assets.Scripts.Tools;
 using Assets.Scripts.UI.RedDotTip;
-using DG.Tweening;
 namespace Assets.Scripts.UI.PopUp.Recharge
 {
     /// <summary>
