@@ -2,11 +2,13 @@ using System.Net;
 using System.Net.Sockets;
 using Assets.Scripts.Core.Data;
 using Assets.Scripts.Core.Manager;
+using Assets.Scripts.General;
 using UnityEngine;
+using Xunit;
 
 /// <summary>
-/// A test with the game server stand-in on a loopback port of its own, the game's data loaded,
-/// and the settings pointed at that server.
+/// A test with the game server stand-in on a loopback port of its own, the scene's managers awake
+/// (data loaded, the SDK object made), and the settings pointed at that server.
 /// </summary>
 public abstract class ServerTest : GameTest
 {
@@ -21,6 +23,7 @@ public abstract class ServerTest : GameTest
         Server = new GameServer.Server("http://127.0.0.1:" + port, GameServer.Server.DefaultDataDir);
         Server.Start();
         DataManager.Instance.PlayerData = new PlayerServerData();
+        Assert.NotNull(PayControl.Instance);
         UseJsonData.LoginHeader.Clear();
         UseJsonData.Instance._ServerContext.ServerAddress = Server.Address;
     }
