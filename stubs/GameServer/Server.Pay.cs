@@ -59,15 +59,7 @@ namespace GameServer
             JsonData order = Player["orders"][orderId];
             order["confirmed"] = true;
             JsonData items = Player["payProducts"][order["product"].ToString()]["items"];
-            for (int i = 0; i + 2 < items.Count; i += 3)
-            {
-                if ((int)items[i] == 1)
-                {
-                    string id = items[i + 1].ToString();
-                    int had = Player["items"].Keys.Contains(id) ? (int)Player["items"][id] : 0;
-                    Player["items"][id] = had + (int)items[i + 2];
-                }
-            }
+            AddItems(items);
             Player["paid"] = Int("paid") + (int)order["price"];
             if ((int)order["payType"] == MysteryPayType)
             {

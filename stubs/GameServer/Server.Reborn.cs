@@ -45,7 +45,7 @@ namespace GameServer
                 throw new ServerError(ItemNotUsable);
             }
             JsonData items = Player["items"];
-            int owned = items.Keys.Contains(id) ? (int)items[id] : 0;
+            int owned = ItemAmount(id);
             if (count <= 0 || count > owned)
             {
                 throw new ServerError(ItemNotEnough);
@@ -89,14 +89,7 @@ namespace GameServer
                 throw new ServerError(RebornExpNotEnough);
             }
             JsonData reward = config["reward"];
-            for (int i = 0; i + 2 < reward.Count; i += 3)
-            {
-                if ((int)reward[i] == 1)
-                {
-                    string id = reward[i + 1].ToString();
-                    Player["items"][id] = (Player["items"].Keys.Contains(id) ? (int)Player["items"][id] : 0) + (int)reward[i + 2];
-                }
-            }
+            AddItems(reward);
             reborn++;
             Player["reincarnation"] = reborn;
             Player["level"] = reborn * 10000 + 1;

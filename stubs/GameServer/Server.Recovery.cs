@@ -62,7 +62,7 @@ namespace GameServer
             }
             foreach (string id in cost.Keys)
             {
-                if (RecoveryItemAmount(id) < (int)cost[id])
+                if (ItemAmount(id) < (int)cost[id])
                 {
                     throw new ServerError(RecoveryNotEnough);
                 }
@@ -70,29 +70,16 @@ namespace GameServer
             var left = new JsonData();
             foreach (string id in cost.Keys)
             {
-                items[id] = RecoveryItemAmount(id) - (int)cost[id];
+                items[id] = ItemAmount(id) - (int)cost[id];
                 left[id] = items[id];
             }
             entry["yesterday"] = entry["total"];
             JsonData rewards = entry["rewards"];
-            for (int i = 0; i + 2 < rewards.Count; i += 3)
-            {
-                if ((int)rewards[i] == 1)
-                {
-                    string id = rewards[i + 1].ToString();
-                    items[id] = RecoveryItemAmount(id) + (int)rewards[i + 2];
-                }
-            }
+            AddItems(rewards);
             var data = new JsonData();
             data["left"] = left;
             data["rewards"] = rewards;
             return data;
-        }
-
-        private int RecoveryItemAmount(string itemId)
-        {
-            JsonData items = Player["items"];
-            return items.Keys.Contains(itemId) ? int.Parse(items[itemId].ToString()) : 0;
         }
     }
 }

@@ -138,6 +138,26 @@ namespace GameServer
             return int.Parse(Player[key].ToString());
         }
 
+        /// <summary>The player's amount of an item, 0 when none is held.</summary>
+        private int ItemAmount(string itemId)
+        {
+            JsonData items = Player["items"];
+            return items.Keys.Contains(itemId) ? int.Parse(items[itemId].ToString()) : 0;
+        }
+
+        /// <summary>Adds the items (type 1) of flat (type, id, count) triples to the player's bag.</summary>
+        private void AddItems(JsonData triples)
+        {
+            for (int i = 0; i + 2 < triples.Count; i += 3)
+            {
+                if ((int)triples[i] == 1)
+                {
+                    string id = triples[i + 1].ToString();
+                    Player["items"][id] = ItemAmount(id) + (int)triples[i + 2];
+                }
+            }
+        }
+
         /// <summary>Builds a JSON array of the given values.</summary>
         private static JsonData Array(params object[] values)
         {
