@@ -19,6 +19,7 @@ namespace GameServer
         private readonly HttpListener _listener = new HttpListener();
         private readonly string _dataDir;
         private Thread _thread;
+        private volatile bool _stopped;
 
         /// <summary>The player's state; actions read and change it.</summary>
         public JsonData Player;
@@ -58,23 +59,23 @@ namespace GameServer
 
         public void Stop()
         {
+            _stopped = true;
             _listener.Close();
         }
 
         private void Loop()
         {
-            while (_listener.IsListening)
+            while (!_stopped)
             {
-                HttpListenerContext context;
                 try
                 {
-                    context = _listener.GetContext();
+                    Handle(_listener.GetContext());
                 }
-                catch (Exception)
+                catch (Exception) when (_stopped)
                 {
+                    // Stop closed the listener, while waiting or in the middle of an answer.
                     return;
                 }
-                Handle(context);
             }
         }
 
