@@ -1,5 +1,6 @@
 using System;
 using System.IO;
+using Assets.Scripts.Audio;
 using Assets.Scripts.Channel;
 using Assets.Scripts.Core.Manager;
 using LitJson;
@@ -50,6 +51,25 @@ namespace Assets.Scripts.General
         public void GoToPay(JsonData data, string name, PayChannelType payChannelType = PayChannelType.None)
         {
             ChannelPayControl.Instance.CheckChannelPay(data, name, payChannelType);
+        }
+
+        /// <summary>
+        /// The server's answer to an order: on 0 the order goes to the channel pay, otherwise the
+        /// pay error tip shows and the payment in progress ends.
+        /// </summary>
+        public void PayOrderBack(int code, JsonData order, string payName)
+        {
+            if (code == 0)
+            {
+                MonoBehaviourSingleton<SoundManager>.Instance.PlaySound(SoundList.BuyDiamonds);
+                PayOrderID = order[0].ToString();
+                GoToPay(order, payName);
+            }
+            else
+            {
+                ErrorCode.PayErrorTips(code);
+                PayObserver.PayClose();
+            }
         }
 
         /// <summary>

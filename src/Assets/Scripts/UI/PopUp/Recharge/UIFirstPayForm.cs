@@ -1,8 +1,6 @@
 using System.Linq;
-using Assets.Scripts.Audio;
 using Assets.Scripts.General;
 using Assets.Scripts.UI.Base;
-using LitJson;
 using UnityEngine;
 
 namespace Assets.Scripts.UI.PopUp.Recharge
@@ -47,24 +45,9 @@ namespace Assets.Scripts.UI.PopUp.Recharge
                 FirstPayConfig config = FirstPayConfig.Get(id);
                 MonoBehaviourSingleton<PayControl>.Instance.CheckPayForUseType(PayType.FirstPay, id, (code, json) =>
                 {
-                    GetPayBack(code, json, config.Name);
+                    EnableFormTouch();
+                    MonoBehaviourSingleton<PayControl>.Instance.PayOrderBack(code, json, config.Name);
                 }, string.Format(GameConst.StringPayTip, config.Price), config.Price);
-            }
-        }
-
-        private void GetPayBack(int code, JsonData jsonStr, string payName)
-        {
-            EnableFormTouch();
-            if (code == 0)
-            {
-                MonoBehaviourSingleton<SoundManager>.Instance.PlaySound(SoundList.BuyDiamonds);
-                PayControl.PayOrderID = jsonStr[0].ToString();
-                MonoBehaviourSingleton<PayControl>.Instance.GoToPay(jsonStr, payName);
-            }
-            else
-            {
-                ErrorCode.PayErrorTips(code);
-                PayObserver.PayClose();
             }
         }
     }

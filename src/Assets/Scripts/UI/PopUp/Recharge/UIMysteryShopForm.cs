@@ -1,4 +1,3 @@
-using Assets.Scripts.Audio;
 using Assets.Scripts.Core.Items;
 using Assets.Scripts.Core.Manager;
 using Assets.Scripts.General;
@@ -66,7 +65,8 @@ namespace Assets.Scripts.UI.PopUp.Recharge
                 MysteriousStoreConfig config = mysteryData.MysteryStoreData;
                 MonoBehaviourSingleton<PayControl>.Instance.CheckPayForUseType(PayType.Mystery, config.Id, (code, json) =>
                 {
-                    GetPayBack(code, json, config.Name);
+                    EnableFormTouch();
+                    MonoBehaviourSingleton<PayControl>.Instance.PayOrderBack(code, json, config.Name);
                 }, string.Format(GameConst.StringPayTip, config.Price), config.Price);
             }
         }
@@ -92,22 +92,6 @@ namespace Assets.Scripts.UI.PopUp.Recharge
                 {
                     _items[i].Init(mysteryData, _covers[i]);
                 }
-            }
-        }
-
-        private void GetPayBack(int code, JsonData jsonStr, string payName)
-        {
-            EnableFormTouch();
-            if (code == 0)
-            {
-                MonoBehaviourSingleton<SoundManager>.Instance.PlaySound(SoundList.BuyDiamonds);
-                PayControl.PayOrderID = jsonStr[0].ToString();
-                MonoBehaviourSingleton<PayControl>.Instance.GoToPay(jsonStr, payName);
-            }
-            else
-            {
-                ErrorCode.PayErrorTips(code);
-                PayObserver.PayClose();
             }
         }
     }
