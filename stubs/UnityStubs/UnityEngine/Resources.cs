@@ -61,18 +61,24 @@ namespace UnityEngine
             return go;
         }
 
-        /// <summary>The game's MonoBehaviour whose class has this name, if any.</summary>
+        private static readonly Dictionary<string, Type> GameTypes = new Dictionary<string, Type>();
+
+        /// <summary>The game's MonoBehaviour whose class has this name, if any (looked up once a name).</summary>
         internal static Type GameType(string name)
         {
+            Type found;
+            if (GameTypes.TryGetValue(name, out found)) return found;
             // Unity loads every script assembly at start; here the host's references are loaded.
             Assembly entry = Assembly.GetEntryAssembly();
             if (entry != null)
                 foreach (AssemblyName reference in entry.GetReferencedAssemblies())
                     try { Assembly.Load(reference); } catch (Exception) { }
-            return AppDomain.CurrentDomain.GetAssemblies()
+            found = AppDomain.CurrentDomain.GetAssemblies()
                 .Where(a => a != typeof(Prefab).Assembly && !a.IsDynamic)
                 .SelectMany(a => { try { return a.GetTypes(); } catch (ReflectionTypeLoadException e) { return e.Types.Where(t => t != null); } })
                 .FirstOrDefault(t => t.Name == name && typeof(MonoBehaviour).IsAssignableFrom(t) && !t.IsAbstract);
+            GameTypes[name] = found;
+            return found;
         }
 
         internal static void Fill(Component owner, int depth)
