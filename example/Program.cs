@@ -7,7 +7,10 @@ using System.IO;
 using System.Linq;
 using System.Reflection;
 using System.Text.RegularExpressions;
+using Assets.Scripts.Core.Data;
 using Assets.Scripts.Core.Manager;
+using Assets.Scripts.DllUpdate;
+using Assets.Scripts.General;
 using Assets.Scripts.UI;
 using Assets.Scripts.UI.Base;
 using LitJson;
@@ -20,6 +23,7 @@ public static class Program
     private const BindingFlags Any = BindingFlags.Public | BindingFlags.NonPublic | BindingFlags.Instance | BindingFlags.Static;
     private static readonly Assembly GameAssembly = typeof(Assets.Scripts.General.ResourcesManager).Assembly;
     private static GameObject _current;
+    private static GameObject _unwoken;
 
     public static int Main(string[] args)
     {
@@ -29,6 +33,13 @@ public static class Program
         string dataPath = Path.Combine(AppContext.BaseDirectory, "PersistentData");
         if (Directory.Exists(dataPath)) Directory.Delete(dataPath, true);
         Application.persistentDataPath = dataPath;
+        // The first scene's managers are awake before anything else runs.
+        foreach (Type manager in new[] { typeof(DataManager), typeof(UseJsonData), typeof(PayControl), typeof(ScriptVersionChecker) })
+            new GameObject(manager.Name).AddComponent(manager);
+        // An added prefab waits under this inactive holder until its saved fields are set (see Run).
+        _unwoken = new GameObject("Unwoken");
+        _unwoken.SetActive(false);
+        UnityEngine.Object.DontDestroyOnLoad(_unwoken);
         TextReader input = args.Length > 0 ? new StreamReader(args[0]) : Console.In;
         string line;
         while ((line = input.ReadLine()) != null && !Application.isQuitting)
@@ -56,6 +67,8 @@ public static class Program
     private static void Run(List<string> t)
     {
         List<string> rest = t.Skip(1).ToList();
+        // Unity fills saved fields before Awake: an added object wakes at the first command that is not a set.
+        if (t[0] != "set" && _current && _current.transform.parent == _unwoken.transform) _current.transform.SetParent(null, false);
         switch (t[0])
         {
             case "add":
@@ -117,7 +130,7 @@ public static class Program
     {
         GameObject template = Resources.Load<GameObject>(prefab);
         foreach (string name in extra) template.AddComponent(FindType(name));
-        return UnityEngine.Object.Instantiate(template);
+        return UnityEngine.Object.Instantiate(template, _unwoken.transform);
     }
 
     private static Type FindType(string name)

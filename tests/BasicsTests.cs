@@ -112,6 +112,17 @@ public class HelperTests : GameTest
     }
 
     [Fact]
+    public void TheExampleSetsAnAddedPrefabsSavedFieldsBeforeItWakes()
+    {
+        string file = Path.Combine(Application.persistentDataPath, "commands.txt");
+        File.WriteAllLines(file, new[] { "add DelayLoader", "set _loadPath Effects/Sparkle", "set _delay 2.5", "wait 2.4", "print", "wait 0.2", "print" });
+        Program.Main(new[] { file });
+        string[] prints = Output.ToString().Split("> wait 0.2");
+        Assert.DoesNotContain("  Sparkle", prints[0]);
+        Assert.Contains("  Sparkle", prints[1]);
+    }
+
+    [Fact]
     public void DoubleClickFiresOnlyOnASecondTap()
     {
         int clicks = 0;
@@ -166,6 +177,14 @@ public class CameraTests : GameTest
         Vector3 before = _camera.transform.position;
         Engine.Wait(1f);
         Assert.Equal(before, _camera.transform.position);
+    }
+
+    [Fact]
+    public void ACoroutineStartedDuringAFrameResumesInTheNextFrame()
+    {
+        _camera.Invoke("ChangeWorldBossSize", 0f);
+        Engine.Step();
+        Assert.Equal(5.06, _camera.GetComponent<Camera>().orthographicSize, 3);
     }
 
     [Fact]

@@ -33,6 +33,8 @@ namespace UnityEngine
             }
             Time.deltaTime = FrameTime;
             Time.time += FrameTime;
+            // Coroutines started during this frame first resume in the next one.
+            List<Coroutine> resuming = Coroutines.ToList();
             foreach (MonoBehaviour b in Running().Where(b => !b.started).ToList())
             {
                 b.started = true;
@@ -47,7 +49,7 @@ namespace UnityEngine
                 else Timers.Remove(t);
                 Call(t.Owner, t.Method);
             }
-            foreach (Coroutine co in Coroutines.ToList())
+            foreach (Coroutine co in resuming)
                 if (!co.done && co.Ready()) co.Step();
             Coroutines.RemoveAll(c => c.done);
             foreach (var d in DelayedDestroys.Where(d => d.Key <= Time.time + 0.0001f).ToList())

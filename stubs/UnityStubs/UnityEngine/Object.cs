@@ -47,13 +47,16 @@ namespace UnityEngine
             return null;
         }
 
-        /// <summary>A loaded prefab is built anew in the scene; nothing else can be copied here.</summary>
-        public static T Instantiate<T>(T original) where T : Object
+        public static T Instantiate<T>(T original) where T : Object { return Instantiate(original, null); }
+
+        /// <summary>A loaded prefab is built anew in the scene, under the parent if one is given (it
+        /// wakes when the parent is active); nothing else can be copied here.</summary>
+        public static T Instantiate<T>(T original, Transform parent) where T : Object
         {
             GameObject source = original as GameObject ?? (original as Component)?.gameObject;
             if (source == null || source.prefabPath == null)
                 throw new NotSupportedException("Instantiate takes a prefab from Resources.Load");
-            GameObject go = Prefab.Build(source);
+            GameObject go = Prefab.Build(source, parent);
             return original is GameObject ? go as T : go.GetComponent(original.GetType()) as T;
         }
     }

@@ -48,7 +48,7 @@ namespace UnityEngine
         }
 
         /// <summary>A scene copy of the template, with the template's components filled.</summary>
-        internal static GameObject Build(GameObject template)
+        internal static GameObject Build(GameObject template, Transform parent)
         {
             var go = new GameObject(template.name);
             go.SetActive(false);
@@ -57,6 +57,7 @@ namespace UnityEngine
                 Component added = go.GetComponent(c.GetType()) ?? go.AddComponent(c.GetType());
                 if (c.GetType().Assembly != typeof(Prefab).Assembly) Fill(added, 0);
             }
+            go.transform.SetParent(parent, false);
             go.SetActive(true);
             return go;
         }

@@ -8,9 +8,16 @@ namespace UnityEngine
     {
         internal readonly List<Transform> children = new List<Transform>();
         private Transform _parent;
+        private Vector3 _localEulerAngles;
 
         public Vector3 localPosition { get; set; }
-        public Vector3 localEulerAngles { get; set; }
+
+        /// <summary>Angles read back in 0-360, as Unity gives them.</summary>
+        public Vector3 localEulerAngles
+        {
+            get { return _localEulerAngles; }
+            set { _localEulerAngles = Angles(value); }
+        }
 
         public Vector3 position
         {
@@ -20,8 +27,13 @@ namespace UnityEngine
 
         public Vector3 eulerAngles
         {
-            get { return _parent == null ? localEulerAngles : _parent.eulerAngles + localEulerAngles; }
+            get { return _parent == null ? localEulerAngles : Angles(_parent.eulerAngles + localEulerAngles); }
             set { localEulerAngles = _parent == null ? value : value - _parent.eulerAngles; }
+        }
+
+        private static Vector3 Angles(Vector3 v)
+        {
+            return new Vector3((v.x % 360f + 360f) % 360f, (v.y % 360f + 360f) % 360f, (v.z % 360f + 360f) % 360f);
         }
 
         public Transform parent { get { return _parent; } set { SetParent(value, true); } }
