@@ -99,12 +99,14 @@ public static class Program
                 _current = Front();
                 break;
             case "click":
+                if (!Touchable()) break;
                 var button = new GameObject(t[1]);
                 UIManager.Instance.TopForm.OnClick(button);
                 UnityEngine.Object.Destroy(button);
                 _current = Front();
                 break;
             case "tap":
+                if (!Touchable()) break;
                 Component item = UIManager.Instance.TopForm.GetComponentsInChildren<Component>().Where(c => c.GetType().Name == t[1]).ElementAt(int.Parse(t[2]) - 1);
                 MethodInfo handler = Methods(item.GetType(), t[3]).First();
                 handler.Invoke(item, handler.GetParameters().Select((p, i) => Convert(t[4 + i], p.ParameterType)).ToArray());
@@ -117,6 +119,15 @@ public static class Program
                 Console.WriteLine("! unknown command " + t[0]);
                 break;
         }
+    }
+
+    /// <summary>On a device a tap reaches no form whose GraphicRaycaster is off.</summary>
+    private static bool Touchable()
+    {
+        BaseForm top = UIManager.Instance.TopForm;
+        if (top == null || top.GetComponent<GraphicRaycaster>().enabled) return true;
+        Console.WriteLine("(the tap was not taken: " + top.name + " takes no touch)");
+        return false;
     }
 
     private static GameObject Front()

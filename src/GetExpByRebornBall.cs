@@ -81,8 +81,8 @@ public class GetExpByRebornBall : CacheMonoBehaviour
          // Remaining uses today; this can go negative if the stored count is past the limit, which
          // is why the tip below floors it at 0.
          _useRebornBallCount = GameConfig.MaxRebornBallCount - playerData.RebornBallCount;
-         // The super ball limit grows with the player's VIP level through VipConfig.RebornUse.
-         _useSuperRebornCount = GameConfig.MaxRebornSuperBallCount + VipConfig.Get(playerData.PlayerVip).RebornUse - playerData.RebornSuperBallCount;
+         // The super ball limit grows with the player's VIP level through VipConfig.RebornUse (VIP 0 has no row).
+         _useSuperRebornCount = GameConfig.MaxRebornSuperBallCount + (playerData.PlayerVip > 0 ? VipConfig.Get(playerData.PlayerVip).RebornUse : 0) - playerData.RebornSuperBallCount;
         
          // The cost is capped by the remaining daily uses after the title text was set, so the
          // title may show more experience than one click grants.
@@ -180,7 +180,7 @@ public class GetExpByRebornBall : CacheMonoBehaviour
                 break;
             case 1302:
                 MonoBehaviourSingleton<TipControl>.Instance.Tip_One(string.Format(GameConst.StringUseTmeturn2Limit,
-                        GameConfig.MaxRebornSuperBallCount+VipConfig.Get(playerData.PlayerVip).RebornUse),
+                        GameConfig.MaxRebornSuperBallCount+(playerData.PlayerVip > 0 ? VipConfig.Get(playerData.PlayerVip).RebornUse : 0)),
                     true);
                 _parentForm.RebornRefresh();
                 break;

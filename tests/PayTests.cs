@@ -163,7 +163,6 @@ public class PayTests : ServerTest
         Assert.Contains("[Tip] 测试充值额度已用完", Output.ToString());
         Engine.Step();
         Assert.Equal(600UL, Diamonds);
-        Assert.Equal(350, DataManager.Instance.PlayerData.PaidAmount);
         Assert.True(PayControl.CANCLICK);
         Assert.DoesNotContain("[SDK] pay(", Output.ToString());
 
@@ -175,7 +174,7 @@ public class PayTests : ServerTest
     }
 
     [Fact]
-    public void WightListOrderCompletesWithNoPayment()
+    public void WightListOrderCompletesWithNoPaymentAndRaisesTheVipLevel()
     {
         PayControl.UserType = UserPayType.WightList;
         JsonData order = Order(PayType.Normal, 1);
@@ -183,6 +182,8 @@ public class PayTests : ServerTest
         Engine.Step();
         Assert.DoesNotContain("[SDK] pay(", Output.ToString());
         Assert.Equal(5300UL, Diamonds);
+        // 320 + 500 paid reaches VIP 3 (500) of the VIP table.
+        Assert.Equal(3, DataManager.Instance.PlayerData.PlayerVip);
     }
 
     [Fact]
@@ -220,5 +221,15 @@ public class PayTests : ServerTest
         PayControl.Instance.paySuccess(PayControl.PayOrderID);
         Engine.Step();
         Assert.True((bool)Server.Player["mysteryShop"][1]["soldOut"]);
+    }
+
+    [Fact]
+    public void MysteryShopHidesTheCoversOfUnusedCards()
+    {
+        Server.Player["mysteryShop"] = JsonMapper.ToObject("[{\"id\": 2, \"soldOut\": false, \"type\": 1}]");
+        var form = Show<UIMysteryShopForm>(UIFormId.UIMysteryShopForm);
+        Engine.Step();
+        MysteryItemCover[] covers = Get<MysteryItemCover[]>(form, "_covers");
+        Assert.Equal((true, false, false), (covers[0].gameObject.activeSelf, covers[1].gameObject.activeSelf, covers[2].gameObject.activeSelf));
     }
 }

@@ -170,6 +170,15 @@ public class RebornTests : ServerTest
     }
 
     [Fact]
+    public void AVip0PlayerHasTheBaseSuperBallUses()
+    {
+        Server.Player["vip"] = 0;
+        UIReBornForm form = Show();
+        Click(form, "GetExp");
+        Assert.Equal("今日剩余次数:3", Text(Ball(form, true), "_useTip"));
+    }
+
+    [Fact]
     public void NoBallsOpensTheObtainForm()
     {
         Server.Player["items"]["35"] = 0;

@@ -111,14 +111,18 @@ public class RecoveryTests : ServerTest
     }
 
     [Fact]
-    public void ServerRefusesShortTicketsAndDiamondsWithoutVipAndNothingIsSpent()
+    public void AnEntryShortOfTicketsIsNotSentAndTheServerRefusesDiamondsWithoutVip()
     {
         ResourceRecoveryItem[] rows = ShowRows();
         rows[2].Recovery();
         UI.TopForm.OnClick(new GameObject("Confirm"));
         Engine.Step();
-        Assert.Contains("[Tip!] 操作失败,错误码:803", Output.ToString());
+        Assert.Contains("扫荡券</color>不足", Output.ToString());
+        Assert.Equal(UIFormId.UIItemObtainForm, UI.TopForm.FormId);
+        Assert.DoesNotContain("错误码:803", Output.ToString());
+        UI.TopForm.OnClick(new GameObject("Close"));
         Server.Player["vip"] = 0;
+        rows[0].Recovery();
         UI.TopForm.OnClick(new GameObject("Confirm"));
         Engine.Step();
         Assert.Contains("错误码:802", Output.ToString());

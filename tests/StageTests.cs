@@ -98,6 +98,9 @@ public class StageTests : ServerTest
         Assert.Null(UI.GetShowForm(UIFormId.UIMapForm));
         Assert.Equal("fight-10001-3", Get<Dictionary<string, string>>(ConnectServer.Instance, "_fightHeaders")["fight"]);
         Assert.Equal(3, (int)Server.Player["fightStage"]);
+        // Shown again, the form takes taps again.
+        Show<UIStageInfoForm>(UIFormId.UIStageInfoForm, true, 3, 1);
+        Assert.True(form.GetComponent<GraphicRaycaster>().enabled);
     }
 
     [Fact]
@@ -134,7 +137,7 @@ public class StageTests : ServerTest
     }
 
     [Fact]
-    public void AFightLeftOnTheServerIsEndedInNormalModeThenTheNextTapEnters()
+    public void AFightLeftOnTheServerIsEndedInNormalModeThenTheChallengeOnTheNextShowEnters()
     {
         Login();
         Server.Player["fightStage"] = 2;
@@ -144,6 +147,7 @@ public class StageTests : ServerTest
         Engine.Step();
         Assert.Contains("[Log] 0 {\"stage\":2,\"wave\":0}", Output.ToString());
         Assert.Equal(0, (int)Server.Player["fightStage"]);
+        Show<UIStageInfoForm>(UIFormId.UIStageInfoForm, true, 2, 1);
         form.OnClick(new GameObject("Challenge"));
         Engine.Step();
         Assert.True(Game.IsInGameMode(GameMode.LevelBoss));

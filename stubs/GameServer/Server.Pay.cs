@@ -1,6 +1,7 @@
 // Stand-in for the game server's pay actions: orders for known products, their confirmation, and
 // the player's mystery shop.
 using System;
+using System.IO;
 using System.Security.Cryptography;
 using System.Text;
 using LitJson;
@@ -47,7 +48,7 @@ namespace GameServer
             return Array(orderId, price, orderData);
         }
 
-        /// <summary>Args [order id]; credits an issued order once and answers {orderId, items, paid}.</summary>
+        /// <summary>Args [order id]; credits an issued order once and answers {orderId, items, vip}.</summary>
         [Action("payConfirm")]
         private JsonData PayConfirm(Request request)
         {
@@ -61,6 +62,14 @@ namespace GameServer
             JsonData items = Player["payProducts"][order["product"].ToString()]["items"];
             AddItems(items);
             Player["paid"] = Int("paid") + (int)order["price"];
+            // The VIP level is the highest row of the game's VIP table whose Pay the paid total reaches.
+            foreach (JsonData row in JsonMapper.ToObject(File.ReadAllText(Path.Combine(_dataDir, "VipConfig.json"))))
+            {
+                if (Int("paid") >= (int)row["Pay"] && Int("vip") < (int)row["Id"])
+                {
+                    Player["vip"] = (int)row["Id"];
+                }
+            }
             if ((int)order["payType"] == MysteryPayType)
             {
                 foreach (JsonData entry in Player["mysteryShop"])
@@ -74,7 +83,7 @@ namespace GameServer
             var data = new JsonData();
             data["orderId"] = orderId;
             data["items"] = items;
-            data["paid"] = Player["paid"];
+            data["vip"] = Player["vip"];
             return data;
         }
 

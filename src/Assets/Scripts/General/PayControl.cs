@@ -83,7 +83,7 @@ namespace Assets.Scripts.General
                 if (code == 0)
                 {
                     MonoBehaviourSingleton<InventoryManager>.Instance.AddItemByJson(data["items"], true);
-                    MonoBehaviourSingleton<DataManager>.Instance.PlayerData.PaidAmount = (int)data["paid"];
+                    MonoBehaviourSingleton<DataManager>.Instance.PlayerData.PlayerVip = (int)data["vip"];
                 }
                 else
                 {

@@ -21,8 +21,6 @@ namespace Assets.Scripts.Core.Data
         public long PlayerExp;
         public int ReincarnationLevel;
         public int PayFreeAmount;
-        /// <summary>The paid total, as the server last confirmed it.</summary>
-        public int PaidAmount;
         public int RebornBallCount;
         public int RebornSuperBallCount;
         public JsonData ChapterData;

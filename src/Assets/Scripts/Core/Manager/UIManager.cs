@@ -37,6 +37,7 @@ namespace Assets.Scripts.Core.Manager
             _shownForms.Add(form);
             form.gameObject.SetActive(true);
             form.FormCanvas.enabled = true;
+            form.EnableFormTouch();
             form.OnFormShow(param);
         }
 

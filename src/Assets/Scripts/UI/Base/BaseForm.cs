@@ -58,7 +58,7 @@ namespace Assets.Scripts.UI.Base
             GetComponent<GraphicRaycaster>().enabled = false;
         }
 
-        protected void EnableFormTouch()
+        public void EnableFormTouch()
         {
             GetComponent<GraphicRaycaster>().enabled = true;
         }

@@ -28,6 +28,7 @@ namespace Assets.Scripts.UI.PopUp.Recharge
             for (int i = 0; i < _items.Length; i++)
             {
                 _items[i].gameObject.SetActive(false);
+                _covers[i].gameObject.SetActive(false);
             }
             DisableFormTouch();
             MonoBehaviourSingleton<ConnectServer>.Instance.GetMysteryShop(GetShopBack);
@@ -91,6 +92,7 @@ namespace Assets.Scripts.UI.PopUp.Recharge
                 if (mysteryData.MysteryStoreData != null)
                 {
                     _items[i].Init(mysteryData, _covers[i]);
+                    _covers[i].gameObject.SetActive(true);
                 }
             }
         }

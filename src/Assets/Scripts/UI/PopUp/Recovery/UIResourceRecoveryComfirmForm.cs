@@ -39,6 +39,11 @@ namespace Assets.Scripts.UI.PopUp.Recovery
             switch (button.name)
             {
                 case "Confirm":
+                    // A row short of what it costs shows the tip and the obtain form; nothing is sent.
+                    if (!System.Array.Find(_recoveryForm.GetComponentsInChildren<ResourceRecoveryItem>(), item => item.Index == _data.Index).CanRecovery)
+                    {
+                        break;
+                    }
                     DisableFormTouch();
                     MonoBehaviourSingleton<ConnectServer>.Instance.Recovery(_data.Index, _costType, OnRecovery);
                     break;
