@@ -2,7 +2,6 @@
 // files in its data folder, and answers each action (POST /<action>, a JSON array of arguments)
 // with {"code": .., "data": ..} worked out from that state and the request.
 using System;
-using System.Collections.Generic;
 using System.IO;
 using System.Linq;
 using System.Net;
@@ -90,7 +89,6 @@ namespace GameServer
             string body = new StreamReader(context.Request.InputStream, Encoding.UTF8).ReadToEnd();
             var request = new Request
             {
-                Headers = context.Request.Headers.AllKeys.ToDictionary(k => k, k => context.Request.Headers[k]),
                 Args = string.IsNullOrEmpty(body) ? new JsonData() : JsonMapper.ToObject(body),
             };
             MethodInfo handler = GetType().GetMethods(BindingFlags.Instance | BindingFlags.Public | BindingFlags.NonPublic)
@@ -175,7 +173,6 @@ namespace GameServer
     public class Request
     {
         public JsonData Args;
-        public Dictionary<string, string> Headers;
     }
 
     [AttributeUsage(AttributeTargets.Method)]

@@ -8,16 +8,12 @@ using SharpCompress.Compressors.LZMA;
 
 namespace CodeStage.AntiCheat.ObscuredTypes
 {
-    public struct ObscuredInt : IEquatable<ObscuredInt>
+    public struct ObscuredInt
     {
         private readonly int _value;
         private ObscuredInt(int value) { _value = value; }
         public static implicit operator ObscuredInt(int value) { return new ObscuredInt(value); }
         public static implicit operator int(ObscuredInt value) { return value._value; }
-        public bool Equals(ObscuredInt other) { return _value == other._value; }
-        public override bool Equals(object obj) { return obj is ObscuredInt o && Equals(o); }
-        public override int GetHashCode() { return _value; }
-        public override string ToString() { return _value.ToString(); }
     }
 }
 

@@ -13,7 +13,6 @@ namespace UnityEngine
 
     public struct Touch
     {
-        public int fingerId;
         public int tapCount;
     }
 
@@ -27,7 +26,7 @@ namespace UnityEngine
         public static void SetTouches(params int[] tapCounts)
         {
             touches.Clear();
-            for (int i = 0; i < tapCounts.Length; i++) touches.Add(new Touch { fingerId = i, tapCount = tapCounts[i] });
+            for (int i = 0; i < tapCounts.Length; i++) touches.Add(new Touch { tapCount = tapCounts[i] });
         }
     }
 
@@ -77,7 +76,6 @@ namespace UnityEngine
         public static int Max(int a, int b) { return Math.Max(a, b); }
         public static float Max(float a, float b) { return Math.Max(a, b); }
         public static int Min(int a, int b) { return Math.Min(a, b); }
-        public static float Min(float a, float b) { return Math.Min(a, b); }
         public static float Lerp(float a, float b, float t) { return a + (b - a) * Clamp01(t); }
     }
 
@@ -140,12 +138,9 @@ namespace UnityEngine
 
     public class YieldInstruction { }
 
-    public abstract class CustomYieldInstruction : System.Collections.IEnumerator
+    public abstract class CustomYieldInstruction
     {
         public abstract bool keepWaiting { get; }
-        public object Current { get { return null; } }
-        public bool MoveNext() { return keepWaiting; }
-        public void Reset() { }
     }
 
     public sealed class WaitForSeconds : YieldInstruction
@@ -165,14 +160,12 @@ namespace UnityEngine
     [AttributeUsage(AttributeTargets.Field, AllowMultiple = true)]
     public class SpaceAttribute : PropertyAttribute
     {
-        public readonly float height;
-        public SpaceAttribute(float height) { this.height = height; }
+        public SpaceAttribute(float height) { }
     }
 
     [AttributeUsage(AttributeTargets.Field)]
     public sealed class RangeAttribute : PropertyAttribute
     {
-        public readonly float min, max;
-        public RangeAttribute(float min, float max) { this.min = min; this.max = max; }
+        public RangeAttribute(float min, float max) { }
     }
 }

@@ -2,7 +2,6 @@
 // root object not kept with DontDestroyOnLoad, then raises sceneLoaded.
 namespace UnityEngine.Events
 {
-    public delegate void UnityAction();
     public delegate void UnityAction<T0, T1>(T0 arg0, T1 arg1);
 }
 
@@ -10,12 +9,11 @@ namespace UnityEngine.SceneManagement
 {
     using UnityEngine.Events;
 
-    public enum LoadSceneMode { Single, Additive }
+    public enum LoadSceneMode { Single }
 
     public struct Scene
     {
-        public Scene(string name) { this.name = name; }
-        public string name { get; private set; }
+        public Scene(string name) { }
     }
 
     public static class SceneManager

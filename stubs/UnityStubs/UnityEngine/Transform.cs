@@ -36,7 +36,7 @@ namespace UnityEngine
             return new Vector3((v.x % 360f + 360f) % 360f, (v.y % 360f + 360f) % 360f, (v.z % 360f + 360f) % 360f);
         }
 
-        public Transform parent { get { return _parent; } set { SetParent(value, true); } }
+        public Transform parent { get { return _parent; } }
         public Transform root { get { return _parent == null ? this : _parent.root; } }
         public int childCount { get { return children.Count; } }
         public Transform GetChild(int index) { return children[index]; }
@@ -53,13 +53,6 @@ namespace UnityEngine
                 eulerAngles = worldAngles;
             }
             if (gameObject.activeInHierarchy) Engine.WakeHierarchy(gameObject);
-        }
-
-        public Transform Find(string childName)
-        {
-            foreach (Transform child in children)
-                if (child.name == childName) return child;
-            return null;
         }
     }
 

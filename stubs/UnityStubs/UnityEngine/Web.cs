@@ -9,7 +9,7 @@ using System.Threading.Tasks;
 
 namespace UnityEngine
 {
-    public class WWW : CustomYieldInstruction, IDisposable
+    public class WWW : CustomYieldInstruction
     {
         private static readonly HttpClient Client = new HttpClient { Timeout = TimeSpan.FromSeconds(15) };
         private readonly Task _task;
@@ -18,7 +18,6 @@ namespace UnityEngine
 
         public WWW(string url, byte[] postData, Dictionary<string, string> headers)
         {
-            this.url = url;
             var request = new HttpRequestMessage(postData == null ? HttpMethod.Get : HttpMethod.Post, url);
             if (postData != null) request.Content = new ByteArrayContent(postData);
             if (headers != null)
@@ -44,22 +43,17 @@ namespace UnityEngine
             }
         }
 
-        public string url { get; private set; }
         public bool isDone { get { return _task.IsCompleted; } }
         public string error { get; private set; }
         public byte[] bytes { get; private set; }
         public string text { get { return bytes == null ? null : System.Text.Encoding.UTF8.GetString(bytes); } }
         public override bool keepWaiting { get { return !isDone; } }
-        public void Dispose() { }
     }
 
-    public class AndroidJavaObject : IDisposable
+    public class AndroidJavaObject
     {
-        private readonly string _className;
-
         public AndroidJavaObject(string className, params object[] args)
         {
-            _className = className;
             Console.WriteLine("[SDK] new " + className + "(" + Join(args) + ")");
         }
 
@@ -79,7 +73,5 @@ namespace UnityEngine
         {
             return string.Join(", ", (args ?? new object[0]).Select(a => a is string ? "\"" + a + "\"" : a is bool ? a.ToString().ToLowerInvariant() : Convert.ToString(a, System.Globalization.CultureInfo.InvariantCulture)));
         }
-
-        public void Dispose() { }
     }
 }
