@@ -214,7 +214,7 @@ namespace UnityEngine
                     continue;
                 }
                 _wait = top.Current;
-                if (_wait is IEnumerator nested && !(_wait is CustomYieldInstruction))
+                if (_wait is IEnumerator nested)
                 {
                     _stack.Push(nested);
                     continue;
