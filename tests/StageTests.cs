@@ -137,7 +137,7 @@ public class StageTests : ServerTest
     }
 
     [Fact]
-    public void AFightLeftOnTheServerIsEndedInNormalModeThenTheChallengeOnTheNextShowEnters()
+    public void AFightLeftOnTheServerIsEndedInNormalModeThenTheChallengeEnters()
     {
         Login();
         Server.Player["fightStage"] = 2;
@@ -147,20 +147,25 @@ public class StageTests : ServerTest
         Engine.Step();
         Assert.Contains("[Log] 0 {\"stage\":2,\"wave\":0}", Output.ToString());
         Assert.Equal(0, (int)Server.Player["fightStage"]);
-        Show<UIStageInfoForm>(UIFormId.UIStageInfoForm, true, 2, 1);
+        Assert.True(form.GetComponent<GraphicRaycaster>().enabled);
         form.OnClick(new GameObject("Challenge"));
         Engine.Step();
         Assert.True(Game.IsInGameMode(GameMode.LevelBoss));
     }
 
     [Fact]
-    public void OtherAnswersRetryTheEnterAfterASecond()
+    public void OtherAnswersRetryTheEnterAfterASecondUntilTheFormIsClosed()
     {
         Login();
         var form = Show<UIStageInfoForm>(UIFormId.UIStageInfoForm, true, 2, 1);
+        Call(form, "DisableFormTouch");
+        Call(form, "JumpBossEnterBack", 897, null);
+        Assert.True(form.GetComponent<GraphicRaycaster>().enabled);
         Call(form, "JumpBossEnterBack", ConnectServer.NetErrorCode, null);
         Assert.True(form.IsInvoking("JumpLevel"));
-        form.CancelInvoke();
+        Assert.True(form.GetComponent<GraphicRaycaster>().enabled);
+        form.OnClick(new GameObject("Close"));
+        Assert.False(form.IsInvoking("JumpLevel"));
         Game.SetGameMode(GameMode.LevelBoss);
         Call(form, "JumpBossEnterBack", 861, null);
         Assert.True(form.IsInvoking("JumpLevel"));

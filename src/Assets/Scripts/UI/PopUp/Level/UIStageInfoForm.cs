@@ -116,8 +116,10 @@ namespace Assets.Scripts.UI.PopUp.Level
         public override void OnFormHide()
         {
             base.OnFormHide();
-            // Model and reward items are released so the next show starts empty.
+            // Model, reward items and a pending enter retry are released so the next show starts
+            // empty.
             base.StopAllCoroutines();
+            base.CancelInvoke();
             MonoBehaviourSingleton<ModelMaker>.Instance.DestoryMonster();
             this._modleImageGameObject.SetActive(false);
             this._rewardListBar.RecycleItems(true);
@@ -279,7 +281,8 @@ namespace Assets.Scripts.UI.PopUp.Level
         private void JumpLevel()
         {
             // Touch is disabled so a second tap cannot send another request while this one is
-            // pending.
+            // pending; a retry still waiting is dropped, as this request replaces it.
+            base.CancelInvoke();
             this.DisableFormTouch();
             MonoBehaviourSingleton<GameManager>.Instance.RequestFight();
             // The server stage id puts the reincarnation level in the ten-thousands; level 2,
@@ -320,6 +323,8 @@ namespace Assets.Scripts.UI.PopUp.Level
                         }
                         else
                         {
+                            // Retried as in the default case, with touch back on.
+                            this.EnableFormTouch();
                             base.Invoke("JumpLevel", 1f);
                             Debug.LogError(code);
                         }
@@ -335,10 +340,14 @@ namespace Assets.Scripts.UI.PopUp.Level
                         " PlayerCompower : ",
                         PlayerController.Instance.CombatPower
                         }));
+                        this.EnableFormTouch();
                         break;
                     }
                 default:
                     {
+                        // The request is sent again after a second; touch is back on meanwhile,
+                        // so the player can close the form, which stops the retries.
+                        this.EnableFormTouch();
                         base.Invoke("JumpLevel", 1f);
                         Debug.LogError(code);
                         break;
@@ -349,6 +358,7 @@ namespace Assets.Scripts.UI.PopUp.Level
         private void FightBack(int arg1, JsonData arg2)
         {
             Debug.Log(arg1 + " " + ((arg2 == null) ? null : arg2.ToJson()));
+            this.EnableFormTouch();
         }
     }
 }
