@@ -65,13 +65,15 @@ public class UpdaterTests : ServerTest
     }
 
     [Fact]
-    public void ABadFileIsNotKeptAndIsFetchedAgain()
+    public void ABadFileIsNotKeptAndIsFetchedAgainUpToTheLimit()
     {
         ScriptVersionChecker checker = Add<ScriptVersionChecker>();
         checker.SetServerUrl(Server.Address + "/scripts/ScriptsData.dat");
         Call(checker, "OnServerCodeVersionBack", 0, JsonMapper.ToObject("[69]"));
         Engine.Wait(0.1f);
         Assert.True(Count("GET scripts/ScriptsData.dat") > 1);
+        // The download started again is still loading, so no further version answer starts one.
+        Assert.False(checker.CompareVersion(69));
         Assert.Contains("[Error] System.IO.InvalidDataException", Output.ToString());
         Assert.False(File.Exists(Saved("ScriptsData.dat")));
         Assert.False(File.Exists(Saved("config")));
@@ -80,6 +82,10 @@ public class UpdaterTests : ServerTest
         PayControl.SdCardSize = 2;
         Assert.False((bool)Call(checker, "SaveAssets", new byte[] { 1, 2, 3 }));
         Assert.Contains("[Tip] 存储空间不足，请清理！！！", Output.ToString());
+        Engine.Wait(10f);
+        Assert.Equal(7, Count("GET scripts/ScriptsData.dat"));
+        Assert.Contains("[Tip] 数据更新失败", Output.ToString());
+        Assert.True(Application.isQuitting);
     }
 
     [Fact]

@@ -68,11 +68,22 @@ namespace Assets.Scripts.DllUpdate
         {
             PayControl.Instance.RefreshSdCardSize();
             _isloading = true;
+            //下载或保存失败太多次就提示并退出
+            if (_errorTimes > 5)
+            {
+                Invoke("ShowFailedTip", 3f);
+                yield return new WaitForSeconds(5f);
+                Application.Quit();
+                yield break;
+            }
+
             WWW www = new WWW(_url);
             yield return www;
 
             if (www.isDone)
             {
+                //回调可能马上开始新的下载，所以要先清掉
+                _isloading = false;
                 if (string.IsNullOrEmpty(www.error))
                 {
                     if (SaveAssets(www.bytes))
@@ -93,21 +104,11 @@ namespace Assets.Scripts.DllUpdate
                 }
                 else
                 {
-                    if (_errorTimes > 5)
-                    {
-                        Invoke("ShowFailedTip", 3f);
-                        yield return new WaitForSeconds(5f);
-                        Application.Quit();
-                        yield break;
-                    }
-
                     //下载失败的话就再次下载
                     Debug.LogError("下载dll失败！url:" + _url + " 错误：" + www.error);
                     callBack(1);
                     _errorTimes += 1;
                 }
-
-                _isloading = false;
             }
         }
 
@@ -301,9 +302,15 @@ namespace Assets.Scripts.DllUpdate
                 fs.Seek(0, SeekOrigin.Begin);
             }
 
-            byte[] contentData = System.Text.Encoding.UTF8.GetBytes(buildString);
-            fs.Write(contentData, 0, contentData.Length);
-            fs.Close();
+            try
+            {
+                byte[] contentData = System.Text.Encoding.UTF8.GetBytes(buildString);
+                fs.Write(contentData, 0, contentData.Length);
+            }
+            finally
+            {
+                fs.Close();
+            }
         }
 
         private List<string> ReadConfig()
