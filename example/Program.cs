@@ -85,6 +85,10 @@ public static class Program
                 Input.SetTouches(rest.Select(int.Parse).ToArray());
                 Engine.Step();
                 break;
+            case "hold":
+                Input.HoldTouches(rest.Select(int.Parse).ToArray());
+                Engine.Step();
+                break;
             case "load":
                 SceneManager.LoadScene(t[1]);
                 break;

@@ -134,6 +134,9 @@ public class HelperTests : GameTest
         Engine.Step();
         Engine.Step();
         Assert.Equal(1, clicks);
+        Input.HoldTouches(2);
+        Engine.Step();
+        Assert.Equal(1, clicks);
     }
 }
 

@@ -11,9 +11,12 @@ namespace UnityEngine
         public static float deltaTime { get; internal set; } = Engine.FrameTime;
     }
 
+    public enum TouchPhase { Began, Stationary }
+
     public struct Touch
     {
         public int tapCount;
+        public TouchPhase phase;
     }
 
     public static class Input
@@ -23,10 +26,15 @@ namespace UnityEngine
         public static Touch GetTouch(int index) { return touches[index]; }
 
         /// <summary>The host puts touches on the screen for the next frame only.</summary>
-        public static void SetTouches(params int[] tapCounts)
+        public static void SetTouches(params int[] tapCounts) { PutTouches(TouchPhase.Began, tapCounts); }
+
+        /// <summary>The host keeps touches held on the screen (not new) for the next frame only.</summary>
+        public static void HoldTouches(params int[] tapCounts) { PutTouches(TouchPhase.Stationary, tapCounts); }
+
+        private static void PutTouches(TouchPhase phase, int[] tapCounts)
         {
             touches.Clear();
-            for (int i = 0; i < tapCounts.Length; i++) touches.Add(new Touch { tapCount = tapCounts[i] });
+            for (int i = 0; i < tapCounts.Length; i++) touches.Add(new Touch { tapCount = tapCounts[i], phase = phase });
         }
     }
 

@@ -13,7 +13,7 @@ namespace Assets.Scripts.General
         {
             if (Input.touchCount > 0)
             {
-                if (Input.GetTouch(0).tapCount == 2)
+                if (Input.GetTouch(0).tapCount == 2 && Input.GetTouch(0).phase == TouchPhase.Began)
                 {
                     if (OnDoubleClick != null)
                     {
