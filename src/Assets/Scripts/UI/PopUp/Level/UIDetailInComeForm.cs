@@ -100,7 +100,9 @@ namespace Assets.Scripts.UI.PopUp.Level
                 bool flag = (int)DataManager.Instance.PlayerData.PlayerLevelMute - this._stageConfig.Level > 30;
                 this._roleUpdateConfig = RoleUpgradeConfig.Get((int)DataManager.Instance.PlayerData.PlayerLevelMute);
                 var rebornConfig = RebornConfig.Get((int)DataManager.Instance.PlayerData.ReincarnationLevel);
-                this.TextRoleUpdate.gameObject.SetActive((int)DataManager.Instance.PlayerData.PlayerLevelMute < rebornConfig.Lv && !flag);
+                // With no exp per hour yet the time to the next level is unknown, so the line is
+                // hidden.
+                this.TextRoleUpdate.gameObject.SetActive((int)DataManager.Instance.PlayerData.PlayerLevelMute < rebornConfig.Lv && !flag && num2 > 0f);
                 if ((int)DataManager.Instance.PlayerData.PlayerLevelMute < rebornConfig.Lv)
                 {
                     // Exp still needed: the level's requirement scaled by the reincarnation
