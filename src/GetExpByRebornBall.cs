@@ -73,10 +73,6 @@ public class GetExpByRebornBall : CacheMonoBehaviour
          // (capped at 9999). Example: NeedExp 2500 and _exp 1000 give _needNum 3; owning 2 makes
          // _costNum 2, owning none still gives 1.
          _costNum = Mathf.Clamp(_needNum = Mathf.CeilToInt(form.NeedExp/_exp), 1, Mathf.Max(1, Mathf.Min(hadCount,9999)));
-         // The owned count turns red when it is below the planned cost, so with zero owned the
-         // display reads red 0/1.
-         _cost.text = string.Format(hadCount >= _costNum ? GameConst.StringGreenContent : GameConst.StringRedContent, hadCount) + "/" + _costNum; 
-        _tittle.text = string.Format(GameConst.StringRebornGetExp, NumberFormater.FormatNumber(_costNum * _exp));
 
          // Remaining uses today; this can go negative if the stored count is past the limit, which
          // is why the tip below floors it at 0.
@@ -84,8 +80,8 @@ public class GetExpByRebornBall : CacheMonoBehaviour
          // The super ball limit grows with the player's VIP level through VipConfig.RebornUse (VIP 0 has no row).
          _useSuperRebornCount = GameConfig.MaxRebornSuperBallCount + (playerData.PlayerVip > 0 ? VipConfig.Get(playerData.PlayerVip).RebornUse : 0) - playerData.RebornSuperBallCount;
         
-         // The cost is capped by the remaining daily uses after the title text was set, so the
-         // title may show more experience than one click grants.
+         // The cost is capped by the remaining daily uses before the texts are set, so the title
+         // shows the experience one click grants.
          if (_expBallId == 31)
          {
              _costNum = _useRebornBallCount > _costNum ? _costNum : _useRebornBallCount;
@@ -94,6 +90,10 @@ public class GetExpByRebornBall : CacheMonoBehaviour
          {
              _costNum = _useSuperRebornCount > _costNum ? _costNum : _useSuperRebornCount;
          }
+         // The owned count turns red when it is below the planned cost, so with zero owned the
+         // display reads red 0/1.
+         _cost.text = string.Format(hadCount >= _costNum ? GameConst.StringGreenContent : GameConst.StringRedContent, hadCount) + "/" + _costNum; 
+        _tittle.text = string.Format(GameConst.StringRebornGetExp, NumberFormater.FormatNumber(_costNum * _exp));
 
         _name.text = ItemConfig.Get(ballId).ItemName +":";
         _useTip.text = ballId == 31 ? string.Format(GameConst.StringUseTmeturnTip, _useRebornBallCount > 0 ? _useRebornBallCount : 0) : string.Format(GameConst.StringUseTmeturnTip, _useSuperRebornCount > 0 ?_useSuperRebornCount:0);

@@ -160,7 +160,7 @@ public class RebornTests : ServerTest
         Server.Player["balls"] = Json("[8, 0]");
         UIReBornForm form = Show();
         Click(form, "GetExp");
-        Assert.Equal("<color=#3BE43B>5</color>/5", Text(Ball(form, false), "_cost"));
+        Assert.Equal("<color=#3BE43B>5</color>/2", Text(Ball(form, false), "_cost"));
         Assert.Equal("今日剩余次数:2", Text(Ball(form, false), "_useTip"));
         Assert.Equal("今日剩余次数:4", Text(Ball(form, true), "_useTip"));
         Ball(form, false).OnClick();
