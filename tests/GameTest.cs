@@ -15,12 +15,13 @@ public abstract class GameTest : IDisposable
     private readonly TextWriter _console = Console.Out;
     protected readonly StringWriter Output = new StringWriter();
     protected static readonly string DataDir = Path.Combine(AppContext.BaseDirectory, "Data");
+    private readonly string _dataPath = Path.Combine(Path.GetTempPath(), "game-tests-" + Guid.NewGuid().ToString("N"));
 
     protected GameTest()
     {
         Engine.Reset();
         Resources.Root = Path.Combine(AppContext.BaseDirectory, "Resources");
-        Application.persistentDataPath = Path.Combine(Path.GetTempPath(), "game-tests-" + Guid.NewGuid().ToString("N"));
+        Application.persistentDataPath = _dataPath;
         Console.SetOut(Output);
     }
 
@@ -28,6 +29,7 @@ public abstract class GameTest : IDisposable
     {
         Engine.Reset();
         Console.SetOut(_console);
+        if (Directory.Exists(_dataPath)) Directory.Delete(_dataPath, true);
     }
 
     protected static GameObject Add(string prefab)
