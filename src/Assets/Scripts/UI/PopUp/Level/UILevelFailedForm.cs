@@ -19,7 +19,7 @@ namespace Assets.Scripts.UI.PopUp.Level
         public override void OnFormShow(params object[] param)
         {
             base.OnFormShow(param);
-            Statistics.FailedLevel((int)DataManager.Instance.PlayerData.PlayerLevelId);
+            Statistics.FailedLevel(DataManager.Instance.PlayerData.PlayerLevelId);
             // param[0] is the failure text and is required; an optional bool param[1] opens the
             // first-pay form one second later.
             this._failedInfoText.text = param[0].ToString();

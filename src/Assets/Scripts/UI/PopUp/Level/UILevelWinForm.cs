@@ -31,11 +31,11 @@ namespace Assets.Scripts.UI.PopUp.Level
             {
                 TutorialManager.Instance.CompleteSection(TutorialSection.ChallengeBoss1);
             }
-            if ((int)DataManager.Instance.PlayerData.PlayerLevelId == 3 && !TutorialManager.Instance.IsTutorialComplete(TutorialSection.ChallengeBoss2))
+            if (DataManager.Instance.PlayerData.PlayerLevelId == 3 && !TutorialManager.Instance.IsTutorialComplete(TutorialSection.ChallengeBoss2))
             {
                 TutorialManager.Instance.CompleteSection(TutorialSection.ChallengeBoss2);
             }
-            if ((int)DataManager.Instance.PlayerData.PlayerLevelId == 4 && !TutorialManager.Instance.IsTutorialComplete(TutorialSection.ChallengeBoss3Again))
+            if (DataManager.Instance.PlayerData.PlayerLevelId == 4 && !TutorialManager.Instance.IsTutorialComplete(TutorialSection.ChallengeBoss3Again))
             {
                 TutorialManager.Instance.CompleteSection(TutorialSection.ChallengeBoss3Again);
             }
@@ -47,22 +47,22 @@ namespace Assets.Scripts.UI.PopUp.Level
                 List<BaseItem> list = param[1] as List<BaseItem>;
                 if (list != null && list.Count > 0)
                 {
-                    var component = this._rewardListBar.GetComponent<RectTransform>();
+                    var rewardRect = this._rewardListBar.GetComponent<RectTransform>();
                     this._rewardListBar.Init(list);
-                    var componentInParent = component.GetComponentInParent<ScrollRect>();
-                    var component2 = component.GetComponent<GridLayoutGroup>();
+                    var scrollRect = rewardRect.GetComponentInParent<ScrollRect>();
+                    var grid = rewardRect.GetComponent<GridLayoutGroup>();
                     // Height fits rows of three; 7 items make 3 rows, each cell height plus
                     // spacing plus 5.
-                    component.SetSizeWithCurrentAnchors(RectTransform.Axis.Vertical, (float)Mathf.CeilToInt(list.Count / 3f) * (component2.cellSize.y + component2.spacing.y + 5f));
+                    rewardRect.SetSizeWithCurrentAnchors(RectTransform.Axis.Vertical, Mathf.CeilToInt(list.Count / 3f) * (grid.cellSize.y + grid.spacing.y + 5f));
                     // More than three rows starts scrolled to the top (1); otherwise the position
                     // is 0.
                     if (list.Count > 9)
                     {
-                        componentInParent.verticalNormalizedPosition = 1f;
+                        scrollRect.verticalNormalizedPosition = 1f;
                     }
                     else
                     {
-                        componentInParent.verticalNormalizedPosition = 0f;
+                        scrollRect.verticalNormalizedPosition = 0f;
                     }
                 }
                 SoundManager.Instance.StopBackGroundMusic();

@@ -138,7 +138,7 @@ namespace Assets.Scripts.UI.PopUp.Level
             this._suggestPower = this.stageConfig.SuggestPower;
             if (DataManager.Instance.PlayerData.IsReincarnation)
             {
-                var rebornConfig = RebornConfig.Get((int)DataManager.Instance.PlayerData.ReincarnationLevel);
+                var rebornConfig = RebornConfig.Get(DataManager.Instance.PlayerData.ReincarnationLevel);
                 // After reincarnation the suggested power blends this stage's power with the
                 // StandStage power; 1000 × 1.5 + 2000 × 0.5 gives 2500, floored.
                 this._suggestPower = Convert.ToInt64(Mathf.Floor(this._suggestPower * rebornConfig.StandStagePer + StageConfig.Get(rebornConfig.StandStage).SuggestPower * rebornConfig.StandStageList[0]));
@@ -146,9 +146,7 @@ namespace Assets.Scripts.UI.PopUp.Level
             this.NeedAttackNum.text = string.Format(GameConst.StringBossAttack, NumberFormater.FormatNumber(this._suggestPower));
             this.BossDropCoin = this.stageDropConfig.BossDropCoin;
             this.BossDropDiamond = this.stageDropConfig.BossDropDiamond;
-            this.BossDropEquip = new int[this.stageDropConfig.BossDropEquipmentList.Length];
             this.BossDropEquip = this.stageDropConfig.BossDropEquipmentList;
-            this.BossDropItem = new int[this.stageDropConfig.BossDropItemList.Length];
             this.BossDropItem = this.stageDropConfig.BossDropItemList;
             this.CheckBossDrop();
             this._showModelId = this.stageConfig.BossId1;
@@ -157,12 +155,12 @@ namespace Assets.Scripts.UI.PopUp.Level
             MonoBehaviourSingleton<EnemyManager>.Instance.PreloadBoss(this._showModelId, this.OnBossDownd);
             // The player's current stage can always be challenged; any other needs combat power at
             // least the suggested power.
-            if ((int)DataManager.Instance.PlayerData.PlayerLevelId % 10000 == this.StageLevelID)
+            if (DataManager.Instance.PlayerData.PlayerLevelId % 10000 == this.StageLevelID)
             {
                 this.CheckChallenge(true);
                 return;
             }
-            this.CheckChallenge(this._suggestPower <= (long)PlayerController.Instance.CombatPower);
+            this.CheckChallenge(this._suggestPower <= PlayerController.Instance.CombatPower);
         }
 
         private void OnBossDownd(int monsterId)
@@ -184,19 +182,19 @@ namespace Assets.Scripts.UI.PopUp.Level
         {
             List<BaseItem> list = ItemTransformer.TransformItems(this.BossDropItem);
             // BossDropEquip holds pairs of id and quality; an odd trailing entry is ignored.
-            int num = this.BossDropEquip.Length / 2;
-            for (int i = 0; i < num; i++)
+            int pairCount = this.BossDropEquip.Length / 2;
+            for (int i = 0; i < pairCount; i++)
             {
                 list.Add(SingletonObject<ItemPool>.Instance.GetEquipment(this.BossDropEquip[i * 2], (ItemQuality)this.BossDropEquip[i * 2 + 1]));
             }
             // Coin and diamond rewards are added only when positive.
             if (this.BossDropCoin > 0)
             {
-                list.Add(SingletonObject<ItemPool>.Instance.GetTokenItem(9001, (ulong)((long)this.BossDropCoin), true));
+                list.Add(SingletonObject<ItemPool>.Instance.GetTokenItem(9001, (ulong)this.BossDropCoin, true));
             }
             if (this.BossDropDiamond > 0)
             {
-                list.Add(SingletonObject<ItemPool>.Instance.GetTokenItem(9002, (ulong)((long)this.BossDropDiamond), true));
+                list.Add(SingletonObject<ItemPool>.Instance.GetTokenItem(9002, (ulong)this.BossDropDiamond, true));
             }
             // With no rewards the bar is not initialised and stays as recycled on the last hide.
             if (list != null && list.Count > 0)
@@ -213,8 +211,8 @@ namespace Assets.Scripts.UI.PopUp.Level
             this.StageWave.text = string.Format(GameConst.StringPassLvRequire, this.stageConfig.NeedKill);
             // Average coin per kill from one monster, not scaled by any rate; (10 + 30) × 0.5 / 2
             // = 10.
-            float num = (this.stageDropConfig.DropCoinMax + this.stageDropConfig.DropCoinMin) * this.stageDropConfig.DropCoinProp / 2f;
-            this.StageGod.text = string.Format(GameConst.StringStageMonsterDetail, (int)num);
+            float coinPerKill = (this.stageDropConfig.DropCoinMax + this.stageDropConfig.DropCoinMin) * this.stageDropConfig.DropCoinProp / 2f;
+            this.StageGod.text = string.Format(GameConst.StringStageMonsterDetail, (int)coinPerKill);
             this.StageExp.text = string.Format(GameConst.StringStageMonsterDetail, this.stageDropConfig.Exp);
             this._showModelId = this.stageConfig.MonsterId[0];
             MonoBehaviourSingleton<EnemyManager>.Instance.PreloadEnemy(this.stageConfig.MonsterId[0], this.OnEnemyLoad);
@@ -232,22 +230,20 @@ namespace Assets.Scripts.UI.PopUp.Level
         public override void OnClick(GameObject button)
         {
             base.OnClick(button);
-            string name;
-            name = button.name;
-            if (name != null)
+            if (button.name != null)
             {
-                if (!(name == "Close"))
+                if (!(button.name == "Close"))
                 {
-                    if (!(name == "Challenge"))
+                    if (!(button.name == "Challenge"))
                         return;
                     // Checks run in order: max level blocks, then an unfinished current stage,
                     // then mode change, then power.
-                    if ((int)DataManager.Instance.MaxLevel == this.StageLevelID)
+                    if (DataManager.Instance.MaxLevel == this.StageLevelID)
                     {
                         MonoBehaviourSingleton<TipControl>.Instance.Tip_One(GameConst.StringMaxLevelStop);
                         return;
                     }
-                    if (this.StageLevelID == (int)DataManager.Instance.PlayerData.PlayerLevelId % 10000 && !MonoBehaviourSingleton<LevelManager>.Instance.IsLevelProgressComplete())
+                    if (this.StageLevelID == DataManager.Instance.PlayerData.PlayerLevelId % 10000 && !MonoBehaviourSingleton<LevelManager>.Instance.IsLevelProgressComplete())
                     {
                         MonoBehaviourSingleton<TipControl>.Instance.Tip_One(GameConst.StringLevelProgressUncomplete);
                         return;
@@ -256,7 +252,7 @@ namespace Assets.Scripts.UI.PopUp.Level
                     {
                         // Only blocked when the suggested power is ten times combat power or more;
                         // power 100 is blocked at 1000 but not at 999.
-                        if (this._suggestPower >= 10L * (long)PlayerController.Instance.CombatPower)
+                        if (this._suggestPower >= 10L * PlayerController.Instance.CombatPower)
                         {
                             MonoBehaviourSingleton<TipControl>.Instance.Tip_One(GameConst.StringCombatPowerLess);
                             return;
@@ -287,7 +283,7 @@ namespace Assets.Scripts.UI.PopUp.Level
             MonoBehaviourSingleton<GameManager>.Instance.RequestFight();
             // The server stage id puts the reincarnation level in the ten-thousands; level 2,
             // stage 15 gives 20015.
-            ConnectServer.Instance.GetStageEnter((int)DataManager.Instance.PlayerData.ReincarnationLevel * 10000 + this.StageLevelID, this.JumpBossEnterBack);
+            ConnectServer.Instance.GetStageEnter(DataManager.Instance.PlayerData.ReincarnationLevel * 10000 + this.StageLevelID, this.JumpBossEnterBack);
         }
 
         private void JumpBossEnterBack(int code, JsonData jsonData)
@@ -299,14 +295,14 @@ namespace Assets.Scripts.UI.PopUp.Level
                 case 0:
                     {
                         // The "t" value must be set as fight headers before the boss fight starts.
-                        ConnectServer.Instance.SetFightHeaders(((object)jsonData["t"]).ToString());
-                        MonoBehaviourSingleton<GameManager>.Instance.JumpChallengeBoss((int)DataManager.Instance.PlayerData.ReincarnationLevel * 10000 + this.StageLevelID);
+                        ConnectServer.Instance.SetFightHeaders(jsonData["t"].ToString());
+                        MonoBehaviourSingleton<GameManager>.Instance.JumpChallengeBoss(DataManager.Instance.PlayerData.ReincarnationLevel * 10000 + this.StageLevelID);
                         this.CloseForm();
                         // The map is closed too, so the fight is not left behind it.
                         if (MonoBehaviourSingleton<UIManager>.Instance.GetForm(UIFormId.UIMapForm) != null)
                         {
-                            UIMapForm component = MonoBehaviourSingleton<UIManager>.Instance.GetForm(UIFormId.UIMapForm).GetComponent<UIMapForm>();
-                            component.CloseMap();
+                            UIMapForm mapForm = MonoBehaviourSingleton<UIManager>.Instance.GetForm(UIFormId.UIMapForm).GetComponent<UIMapForm>();
+                            mapForm.CloseMap();
                         }
                         break;
                     }
@@ -319,7 +315,7 @@ namespace Assets.Scripts.UI.PopUp.Level
                     {
                         if (MonoBehaviourSingleton<GameManager>.Instance.IsInGameMode(GameMode.LevelNormal))
                         {
-                            ConnectServer.Instance.GetFightBoss((int)DataManager.Instance.PlayerData.PlayerLevelId, 0, null, this.FightBack);
+                            ConnectServer.Instance.GetFightBoss(DataManager.Instance.PlayerData.PlayerLevelId, 0, null, this.FightBack);
                         }
                         else
                         {
@@ -332,14 +328,7 @@ namespace Assets.Scripts.UI.PopUp.Level
                     }
                 case 897:
                     {
-                        Debug.LogError(string.Concat(new object[]
-                        {
-                        code,
-                        " StageInfo JumpLevelID : ",
-                        (int)DataManager.Instance.PlayerData.ReincarnationLevel * 10000 + this.StageLevelID,
-                        " PlayerCompower : ",
-                        PlayerController.Instance.CombatPower
-                        }));
+                        Debug.LogError(code + " StageInfo JumpLevelID : " + (DataManager.Instance.PlayerData.ReincarnationLevel * 10000 + this.StageLevelID) + " PlayerCompower : " + PlayerController.Instance.CombatPower);
                         this.EnableFormTouch();
                         break;
                     }
@@ -355,9 +344,9 @@ namespace Assets.Scripts.UI.PopUp.Level
             }
         }
 
-        private void FightBack(int arg1, JsonData arg2)
+        private void FightBack(int code, JsonData data)
         {
-            Debug.Log(arg1 + " " + ((arg2 == null) ? null : arg2.ToJson()));
+            Debug.Log(code + " " + ((data == null) ? null : data.ToJson()));
             this.EnableFormTouch();
         }
     }
