@@ -63,7 +63,7 @@ public class GetExpByRebornBall : CacheMonoBehaviour
 
         // Item id 31 uses the normal ball experience; every other id, in practice 35, uses the
         // super ball value.
-        _exp = _expBallId == 31 ? GameConfig.RebornBallExp : GameConfig.RebornSuperBallExp;
+        _exp = _expBallId == PlayerServerData.RebornBallId ? GameConfig.RebornBallExp : GameConfig.RebornSuperBallExp;
 
         var item = MonoBehaviourSingleton<InventoryManager>.Instance.GetConsumableItem(_expBallId);
         var hadCount = item.CurrentAmount;
@@ -82,7 +82,7 @@ public class GetExpByRebornBall : CacheMonoBehaviour
         
          // The cost is capped by the remaining daily uses before the texts are set, so the title
          // shows the experience one click grants.
-         if (_expBallId == 31)
+         if (_expBallId == PlayerServerData.RebornBallId)
          {
              _costNum = _useRebornBallCount > _costNum ? _costNum : _useRebornBallCount;
          }
@@ -96,7 +96,7 @@ public class GetExpByRebornBall : CacheMonoBehaviour
         _tittle.text = string.Format(GameConst.StringRebornGetExp, NumberFormater.FormatNumber(_costNum * _exp));
 
         _name.text = ItemConfig.Get(ballId).ItemName +":";
-        _useTip.text = ballId == 31 ? string.Format(GameConst.StringUseTmeturnTip, _useRebornBallCount > 0 ? _useRebornBallCount : 0) : string.Format(GameConst.StringUseTmeturnTip, _useSuperRebornCount > 0 ?_useSuperRebornCount:0);
+        _useTip.text = ballId == PlayerServerData.RebornBallId ? string.Format(GameConst.StringUseTmeturnTip, _useRebornBallCount > 0 ? _useRebornBallCount : 0) : string.Format(GameConst.StringUseTmeturnTip, _useSuperRebornCount > 0 ?_useSuperRebornCount:0);
     }
 
     public void OnClick()
@@ -120,7 +120,7 @@ public class GetExpByRebornBall : CacheMonoBehaviour
         // keeps it at 1 or more.
         if (_costNum <= 0)
         {
-            if (_expBallId == 31)
+            if (_expBallId == PlayerServerData.RebornBallId)
             {
                 MonoBehaviourSingleton<TipControl>.Instance.Tip_One(string.Format(GameConst.StringUseTmeturn1Limit,GameConfig.MaxRebornBallCount) ,true);
             }

@@ -71,9 +71,9 @@ public class GetRebornExpPanel : CacheMonoBehaviour
 
         _lvItem.Init(this);
 
-        _rebornBallItem.Init(this,31);
+        _rebornBallItem.Init(this, PlayerServerData.RebornBallId);
 
-        _rebornSuperBallItem.Init(this, 35);
+        _rebornSuperBallItem.Init(this, PlayerServerData.RebornSuperBallId);
     }
 
     public void RebornRefresh()

@@ -1,8 +1,7 @@
 namespace Assets.Scripts.UI
 {
     /// <summary>
-    /// Every form; UIManager loads the prefab "UI/&lt;id&gt;". The recovery confirm form must stay
-    /// two after CommonComfirmForm.
+    /// Every form; UIManager loads the prefab "UI/&lt;id&gt;".
     /// </summary>
     public enum UIFormId
     {

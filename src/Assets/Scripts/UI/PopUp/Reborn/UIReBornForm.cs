@@ -228,8 +228,8 @@ namespace Assets.Scripts.UI.PopUp.Reborn
                 var sData = data["t"];
                 if (sData != null && sData.Count > 1)
                 {
-                    MonoBehaviourSingleton<DataManager>.Instance.PlayerData.SetRebornBallCount(31,int.Parse(sData[0].ToString()));
-                    MonoBehaviourSingleton<DataManager>.Instance.PlayerData.SetRebornBallCount(35, int.Parse(sData[1].ToString()));
+                    MonoBehaviourSingleton<DataManager>.Instance.PlayerData.SetRebornBallCount(PlayerServerData.RebornBallId,int.Parse(sData[0].ToString()));
+                    MonoBehaviourSingleton<DataManager>.Instance.PlayerData.SetRebornBallCount(PlayerServerData.RebornSuperBallId, int.Parse(sData[1].ToString()));
                 }
             }
 

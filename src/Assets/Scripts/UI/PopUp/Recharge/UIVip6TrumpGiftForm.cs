@@ -74,13 +74,13 @@ namespace Assets.Scripts.UI.PopUp.Recharge
             if (_buyText != null)
             {
                 _buyText.text = string.Format("{0}{1}",
-                    VipConfig.Get(6).Pay,
+                    VipConfig.Get(VipIndex).Pay,
                     GameConfig.CheckBuyText > 0 ? GameConst.StringPayTextBuy : GameConst.StringPayTextGet
                     );
             }
 
             // Rewards come from VIP level 6's Gift list, which ItemTransformer turns into items.
-            Rewards.Init(ItemTransformer.TransformItems(VipConfig.Get(6).Gift));
+            Rewards.Init(ItemTransformer.TransformItems(VipConfig.Get(VipIndex).Gift));
         }
     }
 }

@@ -146,9 +146,8 @@ namespace Assets.Scripts.UI.PopUp.Recovery
 
         public void Recovery()
         {
-            // The first argument is 0 for coins and 1 for diamonds, and the form opened is two ids
-            // past CommonComfirmForm.
-            MonoBehaviourSingleton<UIManager>.Instance.ShowForm(UIFormId.CommonComfirmForm+2, 
+            // The first argument is 0 for coins and 1 for diamonds.
+            MonoBehaviourSingleton<UIManager>.Instance.ShowForm(UIFormId.UIResourceRecoveryComfirmForm, 
                 _coinToggle.isOn?0:1,
                 0,
                 _data,
