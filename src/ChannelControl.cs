@@ -124,9 +124,6 @@ public static class ChannelControl {
     /// </summary>
     public static SendStatus CurrentSendStatus = SendStatus.enterServer;
 
-    /// <summary>
-    /// Not referenced by the code shown.
-    /// </summary>
     private static Action<int, JsonData> fw ;
 
     public static void SetChannelData(int id, string playerId, string name)
@@ -435,7 +432,7 @@ public static class ChannelControl {
             case ChannelType.YJHuawei:
                 {
                     playerInfo.zoneId = ServerData.CurrentServerID;
-                    playerInfo.roleLevelText = playerData.GetPlayerLevelText((int)playerData.PlayerLevel);
+                    playerInfo.roleLevelText = playerData.GetPlayerLevelText(playerData.PlayerLevel);
                     playerInfo.roleName = playerData.PlayerName;
                     playerInfo.guildName = playerData.GuilDName;
                 }
@@ -444,7 +441,7 @@ public static class ChannelControl {
                 {
                     playerInfo.roleId = ServerData.gameUseID.ToString();
                     playerInfo.roleName = playerData.PlayerName;
-                    playerInfo.roleLevel = (int)playerData.PlayerLevel;
+                    playerInfo.roleLevel = playerData.PlayerLevel;
                     playerInfo.roleCTime = serverTime;
                     playerInfo.zoneId = ServerData.CurrentServerID;
                     playerInfo.zoneName = string.Format("{0}服", ServerData.CurrentServerID);
@@ -454,18 +451,18 @@ public static class ChannelControl {
                 {
                     playerInfo.roleId = ServerData.gameUseID.ToString();
                     playerInfo.roleName = playerData.PlayerName;
-                    playerInfo.roleLevel = (int)playerData.PlayerLevel;
+                    playerInfo.roleLevel = playerData.PlayerLevel;
                     playerInfo.zoneId = ServerData.CurrentServerID;
                     playerInfo.zoneName = string.Format("{0}服", ServerData.CurrentServerID);
                     playerInfo.chapterId = playerData.PlayerLevelId.ToString();
-                    playerInfo.combatPower = ((int)playerData.PlayerLevel) * 10;
+                    playerInfo.combatPower = playerData.PlayerLevel * 10;
                 }
                 break;
             case ChannelType.Dangle:
                 {
                     playerInfo.roleId = ServerData.gameUseID.ToString();
                     playerInfo.roleName = playerData.PlayerName;
-                    playerInfo.roleLevel = (int)playerData.PlayerLevel;
+                    playerInfo.roleLevel = playerData.PlayerLevel;
                     playerInfo.zoneId = ServerData.CurrentServerID;
                     playerInfo.zoneName = string.Format("{0}服", ServerData.CurrentServerID);
                     playerInfo.roleCTime = serverTime;
@@ -475,10 +472,10 @@ public static class ChannelControl {
                 {
                     playerInfo.roleId = ServerData.gameUseID.ToString();
                     playerInfo.roleName = playerData.PlayerName;
-                    playerInfo.roleLevel = (int)playerData.PlayerLevel;
+                    playerInfo.roleLevel = playerData.PlayerLevel;
                     playerInfo.zoneId = ServerData.CurrentServerID;
                     playerInfo.zoneName = string.Format("{0}服", ServerData.CurrentServerID);
-                    playerInfo.combatPower = ((int)playerData.PlayerLevel) * 10;
+                    playerInfo.combatPower = playerData.PlayerLevel * 10;
                     playerInfo.guildName = playerData.GuilDName;
                 }
                 break;
@@ -486,10 +483,10 @@ public static class ChannelControl {
                 {
                     playerInfo.roleId = ServerData.gameUseID.ToString();
                     playerInfo.roleName = playerData.PlayerName;
-                    playerInfo.roleLevel = (int)playerData.PlayerLevel;
+                    playerInfo.roleLevel = playerData.PlayerLevel;
                     playerInfo.zoneId = ServerData.CurrentServerID;
                     playerInfo.zoneName = string.Format("{0}服", ServerData.CurrentServerID);
-                    playerInfo.combatPower = ((int)playerData.PlayerLevel) * 10;
+                    playerInfo.combatPower = playerData.PlayerLevel * 10;
                     playerInfo.guildName = playerData.GuilDName;
                     playerInfo.diamon = InventoryManager.Instance.GetTokenAmount(9002);
                     playerInfo.coin = InventoryManager.Instance.GetTokenAmount(9001);
@@ -500,13 +497,13 @@ public static class ChannelControl {
             case ChannelType.GuardQk:
                 {
                     playerInfo.roleCTime = serverTime;
-                    playerInfo.roleLevelText = playerData.GetPlayerLevelText((int)playerData.PlayerLevel);
+                    playerInfo.roleLevelText = playerData.GetPlayerLevelText(playerData.PlayerLevel);
                     playerInfo.roleName = playerData.PlayerName;
                     playerInfo.roleId = ServerData.gameUseID.ToString();
-                    playerInfo.roleLevel = (int)playerData.PlayerLevel;
+                    playerInfo.roleLevel = playerData.PlayerLevel;
                     playerInfo.zoneId = ServerData.CurrentServerID;
                     playerInfo.zoneName = string.Format("{0}服", ServerData.CurrentServerID);
-                    playerInfo.combatPower = ((int)playerData.PlayerLevel) * 10;
+                    playerInfo.combatPower = playerData.PlayerLevel * 10;
                     playerInfo.guildName = playerData.GuilDName;
                     playerInfo.diamon = InventoryManager.Instance.GetTokenAmount(9002);
                     playerInfo.coin = InventoryManager.Instance.GetTokenAmount(9001);
@@ -516,13 +513,13 @@ public static class ChannelControl {
                 {
                     playerInfo.roleId = ServerData.gameUseID.ToString();
                     playerInfo.roleName = playerData.PlayerName;
-                    playerInfo.roleLevel = (int)playerData.PlayerLevel;
+                    playerInfo.roleLevel = playerData.PlayerLevel;
                     playerInfo.zoneId = ServerData.CurrentServerID;
                     playerInfo.zoneName = string.Format("{0}服", ServerData.CurrentServerID);
                     playerInfo.balance = InventoryManager.Instance.GetTokenAmount(9002).ToString();
                     playerInfo.guildName=string.IsNullOrEmpty(playerData.GuilDName) ? "无帮派" : playerData.GuilDName;
                     playerInfo.roleCTime = serverTime;
-                    playerInfo.combatPower = ((int)playerData.PlayerLevel) * 10;
+                    playerInfo.combatPower = playerData.PlayerLevel * 10;
                 }
                 break;
             case ChannelType.CarzyQiPa:
@@ -531,7 +528,7 @@ public static class ChannelControl {
                 {
                     playerInfo.roleId = ServerData.gameUseID.ToString();
                     playerInfo.roleName = playerData.PlayerName;
-                    playerInfo.roleLevel = (int)playerData.PlayerLevel;
+                    playerInfo.roleLevel = playerData.PlayerLevel;
                     playerInfo.zoneId = ServerData.CurrentServerID;
                     playerInfo.zoneName = string.Format("{0}服", ServerData.CurrentServerID);
                     playerInfo.roleCTime = serverTime;
@@ -650,7 +647,7 @@ public static class ChannelControl {
 
     public static void CheckCanEnterServer()
     {
-        string serverId = (UseJsonData.Instance._ServerContext.GetRealCurrnetId()).ToString();
+        string serverId = UseJsonData.Instance._ServerContext.GetRealCurrnetId().ToString();
         string serverName = string.Format("{0}服", serverId);
         // Only these two channels ask the SDK whether the server may be entered, and the answer
         // comes back through GetCanEnterServer. ThreeKQipaiOS is not among them.

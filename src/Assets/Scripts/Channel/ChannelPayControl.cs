@@ -92,7 +92,7 @@ namespace Assets.Scripts.Channel
             {
                 // Only these two channels get the pay-channel byte as an extra argument to the
                 // SDK.
-                PayControl.jaro.Call("pay", jsonStr[0].ToString(), payName, int.Parse(jsonStr[1].ToString()), payReqSign, orderBase, orderInfo, orderPayId, (int)(byte)payChannelType);
+                PayControl.jaro.Call("pay", jsonStr[0].ToString(), payName, int.Parse(jsonStr[1].ToString()), payReqSign, orderBase, orderInfo, orderPayId, (int)payChannelType);
             }
             else
             {

@@ -42,7 +42,7 @@ namespace Assets.Scripts.DllUpdate
         }
 
         //切换场景以后取消掉定时器
-        private void OnSceneChanged(Scene arg0, LoadSceneMode arg1)
+        private void OnSceneChanged(Scene scene, LoadSceneMode mode)
         {
             CancelInvoke();
         }

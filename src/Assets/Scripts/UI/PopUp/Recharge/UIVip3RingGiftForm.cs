@@ -114,8 +114,7 @@ namespace Assets.Scripts.UI.PopUp.Recharge
 
                 // The product title for this order comes from PayConfig entry 1, the same item id
                 // used for the order.
-                string test = PayConfig.Get(1).Name;
-                MonoBehaviourSingleton<PayControl>.Instance.GoToPay(jsonStr, test);
+                MonoBehaviourSingleton<PayControl>.Instance.GoToPay(jsonStr, PayConfig.Get(1).Name);
             }
             else
             {

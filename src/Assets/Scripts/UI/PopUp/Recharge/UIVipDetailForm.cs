@@ -112,67 +112,66 @@ namespace Assets.Scripts.UI.PopUp.Recharge{
             stringBuilder.Remove(0, stringBuilder.Length);
 
             vipConfig = VipConfig.Get(vipLevel);
-            int[] tempId = new int[vipConfig.DetailPrivilege.Length];
-            tempId = vipConfig.DetailPrivilege;
+            int[] privilegeIds = vipConfig.DetailPrivilege;
 
-            string tempString = string.Empty;
+            string slogan = string.Empty;
 
             // DetailPrivilege holds pairs of privilege id and value, e.g. {101, 5} formats slogan
             // 101 with 5. An odd trailing entry is ignored.
-            for (int i = 0, length = tempId.Length / 2; i < length; i++)
+            for (int i = 0, length = privilegeIds.Length / 2; i < length; i++)
             {
-                vipDetailConfig = VipPrivilegeConfig.Get(tempId[i * 2]);
-                tempString = string.Format(vipDetailConfig.Slogan, tempId[i * 2 + 1]);
-                stringBuilder.Append(tempString).Append("\n");
+                vipDetailConfig = VipPrivilegeConfig.Get(privilegeIds[i * 2]);
+                slogan = string.Format(vipDetailConfig.Slogan, privilegeIds[i * 2 + 1]);
+                stringBuilder.Append(slogan).Append("\n");
             }
 
             stringBuilder.Append("\n");
 
-            tempId = vipConfig.Detail2;
+            privilegeIds = vipConfig.Detail2;
 
-            for (int i = 0; i < tempId.Length; i++)
+            for (int i = 0; i < privilegeIds.Length; i++)
             {
-                vipDetailConfig = VipPrivilegeConfig.Get(tempId[i]);
+                vipDetailConfig = VipPrivilegeConfig.Get(privilegeIds[i]);
 
                 // Ids below 200 and the ids 200 and 300 print their slogan alone on one line.
-                if (tempId[i] < 200)
+                if (privilegeIds[i] < 200)
                 {
-                    tempString = vipDetailConfig.Slogan;
-                    stringBuilder.Append(tempString).Append("\n");
+                    slogan = vipDetailConfig.Slogan;
+                    stringBuilder.Append(slogan).Append("\n");
                 }
-                else if (tempId[i] == 400)
+                else if (privilegeIds[i] == 400)
                 {
                     // Privilege 400 is filled with the level below, e.g. level 5 shows 4.
-                    tempString = string.Format(vipDetailConfig.Slogan, (vipLevel - 1));
-                    stringBuilder.Append(tempString).Append("\n");
+                    slogan = string.Format(vipDetailConfig.Slogan, (vipLevel - 1));
+                    stringBuilder.Append(slogan).Append("\n");
                 }
-                else if (tempId[i] == 200 || tempId[i] == 300)
+                else if (privilegeIds[i] == 200 || privilegeIds[i] == 300)
                 {
-                    tempString = vipDetailConfig.Slogan;
-                    stringBuilder.Append(tempString).Append("\n");
+                    slogan = vipDetailConfig.Slogan;
+                    stringBuilder.Append(slogan).Append("\n");
                 }
                 else
                 {
-                    tempString = vipDetailConfig.Slogan;
+                    slogan = vipDetailConfig.Slogan;
                     // Other ids join with "、" into one line that ends before the next multiple of
                     // 100, or at the end of the list.
-                    if ((i + 1 < tempId.Length && tempId[i + 1] % 100 == 0) || i + 1 >= tempId.Length)
+                    if ((i + 1 < privilegeIds.Length && privilegeIds[i + 1] % 100 == 0) || i + 1 >= privilegeIds.Length)
                     {
-                        stringBuilder.Append(tempString).Append("\n");
+                        stringBuilder.Append(slogan).Append("\n");
                     }
                     else
                     {
-                        stringBuilder.Append(tempString).Append("、");
+                        stringBuilder.Append(slogan).Append("、");
                     }
                 }
 
 
 
-                if (i + 1 < tempId.Length)
+                if (i + 1 < privilegeIds.Length)
                 {
                     // A blank line is added before each multiple of 100 or id 101, which splits
                     // the list into groups.
-                    if (tempId[i + 1] % 100 == 0 || tempId[i + 1] == 101)
+                    if (privilegeIds[i + 1] % 100 == 0 || privilegeIds[i + 1] == 101)
                     {
                         stringBuilder.Append("\n");
                     }

@@ -112,7 +112,7 @@ namespace Assets.Scripts.UI.PopUp.Recharge{
                 #region 设置Vip信息
                 // The first element of the reply is the total amount paid, which sets the progress
                 // toward the next level.
-                CheckVipShow((int)_playerData.PlayerVip, (int)jsonStr[0]);
+                CheckVipShow(_playerData.PlayerVip, (int)jsonStr[0]);
                 #endregion
 
                 // A value of 0 passed in is raised to 1, because the VIP dictionary lookup needs a
@@ -129,10 +129,10 @@ namespace Assets.Scripts.UI.PopUp.Recharge{
 
         public void CheckVipShow(int NowVipLevel, int payMoney)
         {
-            string ss = NowVipLevel.ToString();
+            string levelText = NowVipLevel.ToString();
             for (int i = 0; i < VipLevel.Length; i++)
             {
-                VipLevel[i].text = ss;
+                VipLevel[i].text = levelText;
             }
 
             // At or above the top level the bar is shown full and the next level is hidden.
@@ -256,7 +256,6 @@ namespace Assets.Scripts.UI.PopUp.Recharge{
 
         private void ShowRewardItem(int VipLevel)
         {
-            _rewardGift = new int[_vipDictionary[VipLevel].Gift.Length];
             _rewardGift = _vipDictionary[VipLevel].Gift;
             _rewardListBar.Init(ItemTransformer.TransformItems(_rewardGift));
         }
