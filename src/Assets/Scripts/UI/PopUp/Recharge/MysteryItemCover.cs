@@ -30,7 +30,7 @@ namespace Assets.Scripts.UI.PopUp.Recharge
             MysteryDescribeText.gameObject.SetActive(false);
             MysteryDetailText.gameObject.SetActive(true);
 
-            string temp = string.Empty;
+            string details = string.Empty;
             // Brackets are removed and the flat list is split; it is read as triples (type, id,
             // count).
             string[] contents = str.Replace("[",string.Empty).Replace("]", string.Empty).Split(',');
@@ -40,9 +40,9 @@ namespace Assets.Scripts.UI.PopUp.Recharge
                 // The item is built with count 1 only to get its name and quality; the real count
                 // is shown from the third value.
                 BaseItem item = ItemTransformer.TransformItem(int.Parse(contents[i*3]), int.Parse(contents[i*3+1]),1);
-                temp += string.Format(GameConst.StringMysteryContents, QualityColor.TransToColor(item.ItemName, item.Quality), int.Parse(contents[i * 3 + 2])) + "\n";
+                details += string.Format(GameConst.StringMysteryContents, QualityColor.TransToColor(item.ItemName, item.Quality), int.Parse(contents[i * 3 + 2])) + "\n";
             }
-            MysteryDetailText.text = temp;
+            MysteryDetailText.text = details;
         }
 
         public void SetLimitVisible(bool visible,int limitLevel)
