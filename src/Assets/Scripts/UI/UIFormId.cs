@@ -26,7 +26,6 @@ namespace Assets.Scripts.UI
         UIEquipBagForm,
         UIArtifactBagForm,
         UIResourceRecoveryForm,
-        CommonComfirmForm,
         UIConfirmForm,
         UIResourceRecoveryComfirmForm,
     }
